@@ -16,10 +16,14 @@ namespace PluginBase
         /// </summary>
         public PluginInfo PluginDescription { get; protected set; }
         /// <summary>
-        /// Hides Exception.Message; code reading Message through an Exception reference gets the
-        /// base text, not this value.
+        /// The message given to the constructor; it overrides Exception.Message, so a reader
+        /// through an Exception reference gets the same text.
         /// </summary>
-        public string Message { get; protected set; }
+        public override string Message
+        {
+            get { return PluginMessage; }
+        }
+        protected string PluginMessage { get; set; }
     }
 
     /// <summary>
@@ -37,7 +41,7 @@ namespace PluginBase
             if (info == null)
                 throw new ArgumentNullException("info");
 
-            Message = message;
+            PluginMessage = message;
             PluginDescription = info;
         }
 
@@ -46,7 +50,7 @@ namespace PluginBase
             PluginDescription = null;
             if (string.IsNullOrEmpty(message))
                 throw new ArgumentNullException("message");
-            Message = message;
+            PluginMessage = message;
         }
         /// <summary>
         /// Leaves Message null.
@@ -66,7 +70,7 @@ namespace PluginBase
             if (info == null)
                 throw new ArgumentNullException("info");
 
-            Message = message;
+            PluginMessage = message;
             PluginDescription = info;
         }
 
@@ -75,7 +79,7 @@ namespace PluginBase
             PluginDescription = null;
             if (string.IsNullOrEmpty(message))
                 throw new ArgumentNullException("message");
-            Message = message;
+            PluginMessage = message;
         }
 
         public UserFriendlyException()

@@ -70,7 +70,7 @@ namespace WordPressNet
                     ModerateComment(c, CommentStatus.Spam);
                     break;
                 case "unaprove":
-                    ModerateComment(c, CommentStatus.Pending);
+                    ModerateComment(c, CommentStatus.Hold);
                     break;
             }
         }
@@ -151,7 +151,7 @@ namespace WordPressNet
                         status = CommentStatus.Spam;
                         break;
                     case "hold":
-                        status = CommentStatus.Pending;
+                        status = CommentStatus.Hold;
                         break;
                 }
 
@@ -209,7 +209,7 @@ namespace WordPressNet
                             new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))),
                             new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))),
                             new XElement("param", new XElement("value", new XElement("int", postId.ToString()))))}));
-                using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xmlPostRequest.Save(writer);
                 }
@@ -250,33 +250,33 @@ namespace WordPressNet
 
         private void OnCreateComment(CommentEventArgs e)
         {
-            if (o != null)
+            if (CreateCommentEvent != null)
             {
-                o(this, e);
+                CreateCommentEvent(this, e);
             }
         }
 
         private void OnDeleteComment(CommentEventArgs e)
         {
-            if (l != null)
+            if (DeleteCommentEvent != null)
             {
-                l(this, e);
+                DeleteCommentEvent(this, e);
             }
         }
 
         private void OnReplyComment(CommentEventArgs e)
         {
-            if (p != null)
+            if (ReplyCommentEvent != null)
             {
-                p(this, e);
+                ReplyCommentEvent(this, e);
             }
         }
 
         private void OnEditComment(CommentEventArgs e)
         {
-            if (n != null)
+            if (EditCommentEvent != null)
             {
-                n(this, e);
+                EditCommentEvent(this, e);
             }
         }
 
@@ -288,9 +288,9 @@ namespace WordPressNet
         private void ModerateComment(Comment c, CommentStatus status)
         {
             EditComment(c, c, status);
-            if (q != null)
+            if (RefreshCommentsEvent != null)
             {
-                q(this, new EventArgs());
+                RefreshCommentsEvent(this, new EventArgs());
             }
         }
         #endregion
@@ -310,7 +310,7 @@ namespace WordPressNet
                         new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))), 
                         new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))))}));
 
-                using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xmlPostRequest.Save(writer);
                 }
@@ -405,7 +405,7 @@ namespace WordPressNet
                                 new XElement("member", new object[] { new XElement("name", "type"), new XElement("value", new XElement("string", mimeType)) }), 
                                 new XElement("member", new object[] { new XElement("name", "bits"), new XElement("value", new XElement("base64", Convert.ToBase64String(fileData))) }), 
                                 new XElement("member", new object[] { new XElement("name", "overwrite"), new XElement("value", new XElement("boolean", overwrite)) }) }))))}));
-                using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xmlPostRequest.Save(writer);
                 }
@@ -450,7 +450,7 @@ namespace WordPressNet
                 XDocument xmlPostRequest = new XDocument(
                     new XElement("methodCall", new object[] { new XElement("methodName", "wp.getAuthors"), new XElement("params", new XElement("param", new XElement("value", new XElement("int", _blogId.ToString()))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_password))))) }));
 
-                using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xmlPostRequest.Save(writer);
                 }
@@ -505,7 +505,7 @@ namespace WordPressNet
                 XDocument xmlPostRequest = new XDocument(
                     new XElement("methodCall", new object[] { new XElement("methodName", "wp.getOptions"), new XElement("params", new XElement("param", new XElement("value", new XElement("int", _blogId.ToString()))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_password))))) }));
 
-                using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xmlPostRequest.Save(writer);
                 }
@@ -545,13 +545,13 @@ namespace WordPressNet
                     case "blog_title":
                         // The title is inserted at the front so it is shown first whatever order
                         // the server returns. The other two fields keep their response order.
-                        components.Insert(0, new FormComponent(ControlType.ShortText, "blog_title", binding.Value, "Blog title"));
+                        components.Insert(0, new FormComponent(ControlType.TextBox, "blog_title", binding.Value, "Blog title"));
                         break;
                     case "blog_tagline":
-                        components.Add(new FormComponent(ControlType.ShortText, "blog_tagline", binding.Value, "Blog subtitle"));
+                        components.Add(new FormComponent(ControlType.TextBox, "blog_tagline", binding.Value, "Blog subtitle"));
                         break;
                     case "blog_url":
-                        components.Add(new FormComponent(ControlType.Hyperlink, "blog_url", binding.Value, "Link"));
+                        components.Add(new FormComponent(ControlType.LinkLabel, "blog_url", binding.Value, "Link"));
                         break;
                 }
             }

@@ -54,7 +54,7 @@ namespace WordPressNet
 							new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))),
 							new XElement("param", new XElement("value", optionStruct)))));
 
-				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), Encoding.UTF8))
+				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), new UTF8Encoding(false)))
 				{
 					xmlPayload.Save(writer);
 				}
@@ -172,7 +172,7 @@ namespace WordPressNet
 											  new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))),
 											  new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))))));
 
-				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), Encoding.UTF8))
+				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), new UTF8Encoding(false)))
 				{
 					xmlPayload.Save(writer);
 				}
@@ -236,7 +236,7 @@ namespace WordPressNet
 											  new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))),
 											  new XElement("param", new XElement("value", new XElement("int", pageToDelete["page_id"]))))));
 
-				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), Encoding.UTF8))
+				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), new UTF8Encoding(false)))
 				{
 					xmlPayload.Save(writer);
 				}
@@ -296,7 +296,7 @@ namespace WordPressNet
 											  new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))),
 											  new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))))));
 
-				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), Encoding.UTF8))
+				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), new UTF8Encoding(false)))
 				{
 					xmlPayload.Save(writer);
 				}
@@ -389,11 +389,11 @@ namespace WordPressNet
 				int allowPings = 0;
 				if ((bool)pageToCreate["mt_allow_pings"]) { allowPings = 1; }
 
-				// The page_id of the first page that wp.getPages returns is sent as
-				// wp_page_parent_id. If the blog has no pages, parentId is null and the int
+				// The page_id of the page whose title the form chose as parent is sent as
+				// wp_page_parent_id. With no such page ("None"), parentId is null and the int
 				// element is written empty. This runs a full extra round trip, with its own cursor
 				// handling, inside this method's try.
-				string parentId = GetPages().Select(item => item["page_id"] as string).FirstOrDefault();
+				string parentId = GetPages().Where(item => pageToCreate["wp_page_parent_title"] as string == item.Title).Select(item => item["page_id"] as string).FirstOrDefault();
 
 				// The editor body may carry the read-more marker HTML-escaped. It is turned back
 				// into a literal comment so the server can still find the split point.
@@ -429,7 +429,7 @@ namespace WordPressNet
 						new XElement("name", "wp_slug"),
 						new XElement("value", new XElement("string", pageToCreate["wp_slug"]))),
 					new XElement("member",
-						new XElement("name", "post_status"),
+						new XElement("name", "page_status"),
 						new XElement("value", new XElement("string", type))));
 
 				XDocument xmlPayload = new XDocument(
@@ -441,7 +441,7 @@ namespace WordPressNet
 							new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))),
 							new XElement("param", new XElement("value", metadata)))));
 
-				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), Encoding.UTF8))
+				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), new UTF8Encoding(false)))
 				{
 					xmlPayload.Save(writer);
 				}

@@ -38,7 +38,7 @@ namespace WordPressNet
                                               new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))),
                                               new XElement("param", new XElement("value", new XElement("int", 1))))));
 
-                XmlTextWriter xmlWriter = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8);
+                XmlTextWriter xmlWriter = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false));
                 xDocument.Save(xmlWriter);
                 xmlWriter.Close();
 
@@ -144,7 +144,7 @@ namespace WordPressNet
                                                   new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))),
                                                   new XElement("param", new XElement("value", postStruct)))));
 
-                using (var xmlWriter = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (var xmlWriter = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xDocument.Save(xmlWriter);
                 }
@@ -193,7 +193,7 @@ namespace WordPressNet
                                               new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))),
                                               new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))),
                                               new XElement("param", new XElement("value", new XElement("int", numberOfPosts.ToString()))))));
-                using (var xmlWriter = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (var xmlWriter = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xDocument.Save(xmlWriter);
                 }
@@ -407,7 +407,7 @@ namespace WordPressNet
                 var link = postDictionary["permaLink"] as string;
 
                 // Strip all the HTML encoding from the blog post itself
-                postDictionary["description"] = Support.StripTags(HttpUtility.HtmlDecode(postDictionary["description"] as string));
+                postDictionary["description"] = PluginBase.Support.StripTags(HttpUtility.HtmlDecode(postDictionary["description"] as string));
 
                 postDictionary.Remove("mt_text_more");
                 postDictionary.Remove("permaLink");

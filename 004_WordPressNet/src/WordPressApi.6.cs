@@ -48,7 +48,7 @@ namespace WordPressNet
 
                 // Disposing the writer closes the request stream. That has to happen before
                 // GetResponse, or the request body is incomplete.
-                using (var writer = new XmlTextWriter(request.GetRequestStream(), System.Text.Encoding.UTF8))
+                using (var writer = new XmlTextWriter(request.GetRequestStream(), new System.Text.UTF8Encoding(false)))
                     xmlRequestDocument.Save(writer);
 
                 // gets the response
@@ -350,7 +350,7 @@ namespace WordPressNet
                                 new XElement("value",
                                     new XElement("string", password))))));
 
-                using (var writer = new XmlTextWriter(request.GetRequestStream(), System.Text.Encoding.UTF8))
+                using (var writer = new XmlTextWriter(request.GetRequestStream(), new System.Text.UTF8Encoding(false)))
                     xmlRequestDocument.Save(writer);
 
                 // gets the response
@@ -470,10 +470,10 @@ namespace WordPressNet
             {
                 return new Collection<FormComponent>
                         {
-                            new FormComponent(ControlType.NORMAL, "address", "http://", "Address"),
-                            new FormComponent(ControlType.NORMAL, "username", string.Empty, "Username"),
-                            new FormComponent(ControlType.PASSWORD, "password", string.Empty, "Password"),
-                            new FormComponent(ControlType.labelURL, "registerlink", "https://en.wordpress.com/signup/",
+                            new FormComponent(ControlType.TextBox, "address", "http://", "Address"),
+                            new FormComponent(ControlType.TextBox, "username", string.Empty, "Username"),
+                            new FormComponent(ControlType.PasswordBox, "password", string.Empty, "Password"),
+                            new FormComponent(ControlType.LinkLabel, "registerlink", "https://en.wordpress.com/signup/",
                                                "New user? Register!")
                         };
             }
@@ -481,10 +481,10 @@ namespace WordPressNet
             {
                 return new Collection<FormComponent>
                         {
-                            new FormComponent(ControlType.NORMAL, "address", info["address"], "Address"),
-                            new FormComponent(ControlType.NORMAL, "username", info["username"], "Username"),
-                            new FormComponent(ControlType.PASSWORD, "password", string.Empty, "Password"),
-                            new FormComponent(ControlType.labelURL, "registerlink", "https://en.wordpress.com/signup/",
+                            new FormComponent(ControlType.TextBox, "address", info["address"], "Address"),
+                            new FormComponent(ControlType.TextBox, "username", info["username"], "Username"),
+                            new FormComponent(ControlType.PasswordBox, "password", string.Empty, "Password"),
+                            new FormComponent(ControlType.LinkLabel, "registerlink", "https://en.wordpress.com/signup/",
                                                "New user? Register!")
                         };
             }
@@ -504,9 +504,9 @@ namespace WordPressNet
             {
                 return new Collection<FormComponent>
                   {
-                    new FormComponent(ControlType.labelText, "address", info["address"], "Address"),
-                    new FormComponent(ControlType.labelText, "username", info["username"], "Username"),
-                    new FormComponent(ControlType.PASSWORD, "password", string.Empty, "Password"),
+                    new FormComponent(ControlType.Label, "address", info["address"], "Address"),
+                    new FormComponent(ControlType.Label, "username", info["username"], "Username"),
+                    new FormComponent(ControlType.PasswordBox, "password", string.Empty, "Password"),
                   };
             }
         }
@@ -523,46 +523,46 @@ namespace WordPressNet
             {
                 return new Collection<FormComponent>
               {
-                new FormComponent(ControlType.MULTILINE, "description", string.Empty, "Description"),
-                new FormComponent(ControlType.MULTILINE, "excerpt", string.Empty, "Excerpt"),
-                new FormComponent(ControlType.labelText, "title", string.Empty, "Title"),
-                new FormComponent(ControlType.labelText, "author_display_name", string.Empty, "Author"),
-                new FormComponent(ControlType.labelText, "slug", string.Empty, "Slug"),
-                new FormComponent(ControlType.labelText, "created", string.Empty, "Date"),
-                new FormComponent(ControlType.labelText, "time", string.Empty, "Time"),
-                new FormComponent(ControlType.CHECKBOX, "password", false, "Password protected"),
-                new FormComponent(ControlType.labelText, "keywords", string.Empty, "Tags"),
-                new FormComponent(ControlType.labelText, "status", string.Empty, "Status"),
-                new FormComponent(ControlType.CHECKBOX, "allow_pings", false, "Allow pings"),
-                new FormComponent(ControlType.CHECKBOX, "allow_comments", false, "Allow comments"),
-                new FormComponent(ControlType.CHECKBOX, "sticky", false, "Sticky"),
-                new FormComponent(ControlType.LIST, "categories", new Collection<string>(), "Categories")
+                new FormComponent(ControlType.MultilineLabel, "description", string.Empty, "Description"),
+                new FormComponent(ControlType.MultilineLabel, "excerpt", string.Empty, "Excerpt"),
+                new FormComponent(ControlType.Label, "title", string.Empty, "Title"),
+                new FormComponent(ControlType.Label, "author_display_name", string.Empty, "Author"),
+                new FormComponent(ControlType.Label, "slug", string.Empty, "Slug"),
+                new FormComponent(ControlType.Label, "created", string.Empty, "Date"),
+                new FormComponent(ControlType.Label, "time", string.Empty, "Time"),
+                new FormComponent(ControlType.CheckBox, "password", false, "Password protected"),
+                new FormComponent(ControlType.Label, "keywords", string.Empty, "Tags"),
+                new FormComponent(ControlType.Label, "status", string.Empty, "Status"),
+                new FormComponent(ControlType.CheckBox, "allow_pings", false, "Allow pings"),
+                new FormComponent(ControlType.CheckBox, "allow_comments", false, "Allow comments"),
+                new FormComponent(ControlType.CheckBox, "sticky", false, "Sticky"),
+                new FormComponent(ControlType.CategoryDisplayTree, "categories", new Collection<string>(), "Categories")
               };
             }
             else
             {
                 return new Collection<FormComponent>
               {
-                new FormComponent(ControlType.MULTILINE, "description", postToDisplay["description"], "Description"),
-                new FormComponent(ControlType.MULTILINE, "excerpt", postToDisplay["mt_excerpt"], "Excerpt"),
-                new FormComponent(ControlType.labelText, "title", postToDisplay.Title, "Title"),
-                new FormComponent(ControlType.labelText, "author_display_name", postToDisplay["wp_author_display_name"],
+                new FormComponent(ControlType.MultilineLabel, "description", postToDisplay["description"], "Description"),
+                new FormComponent(ControlType.MultilineLabel, "excerpt", postToDisplay["mt_excerpt"], "Excerpt"),
+                new FormComponent(ControlType.Label, "title", postToDisplay.Title, "Title"),
+                new FormComponent(ControlType.Label, "author_display_name", postToDisplay["wp_author_display_name"],
                                    "Author"),
-                new FormComponent(ControlType.labelText, "slug", postToDisplay["wp_slug"], "Slug"),
-                new FormComponent(ControlType.labelText, "date", ((DateTime) postToDisplay["dateCreated"]).Date.ToShortDateString(),
+                new FormComponent(ControlType.Label, "slug", postToDisplay["wp_slug"], "Slug"),
+                new FormComponent(ControlType.Label, "date", ((DateTime) postToDisplay["dateCreated"]).Date.ToShortDateString(),
                                    "Date"),
-                new FormComponent(ControlType.labelText, "time", ((DateTime) postToDisplay["dateCreated"]).ToShortTimeString(),
+                new FormComponent(ControlType.Label, "time", ((DateTime) postToDisplay["dateCreated"]).ToShortTimeString(),
                                    "Time"),
-                new FormComponent(ControlType.CHECKBOX, "password", !string.IsNullOrEmpty(postToDisplay["wp_password"] as string),
+                new FormComponent(ControlType.CheckBox, "password", !string.IsNullOrEmpty(postToDisplay["wp_password"] as string),
                                    "Password protected"),
-                new FormComponent(ControlType.labelText, "keywords", postToDisplay["mt_keywords"], "Tags"),
-                new FormComponent(ControlType.labelText, "post_status", postToDisplay["post_status"].ToString(), "Status"),
-                new FormComponent(ControlType.CHECKBOX, "allow_pings", postToDisplay["mt_allow_pings"] as bool?,
+                new FormComponent(ControlType.Label, "keywords", postToDisplay["mt_keywords"], "Tags"),
+                new FormComponent(ControlType.Label, "post_status", postToDisplay["post_status"].ToString(), "Status"),
+                new FormComponent(ControlType.CheckBox, "allow_pings", postToDisplay["mt_allow_pings"] as bool?,
                                    "Allow pings"),
-                new FormComponent(ControlType.CHECKBOX, "allow_comments", postToDisplay["mt_allow_comments"] as bool?,
+                new FormComponent(ControlType.CheckBox, "allow_comments", postToDisplay["mt_allow_comments"] as bool?,
                                    "Allow comments"),
-                new FormComponent(ControlType.CHECKBOX, "sticky", postToDisplay["sticky"], "Sticky"),
-                new FormComponent(ControlType.LIST, "categories", postToDisplay["categories"] as Collection<string>,
+                new FormComponent(ControlType.CheckBox, "sticky", postToDisplay["sticky"] as string == "1", "Sticky"),
+                new FormComponent(ControlType.CategoryDisplayTree, "categories", postToDisplay["categories"] as Collection<string>,
                                    "Categories")
               };
             }
@@ -580,43 +580,43 @@ namespace WordPressNet
             {
                 return new Collection<FormComponent>
               {
-                new FormComponent(ControlType.MULTILINE, "excerpt", string.Empty, "Excerpt"),
-                new FormComponent(ControlType.labelText, "title", string.Empty, "Title"),
-                new FormComponent(ControlType.labelText, "slug", string.Empty, "Slug"),
-                new FormComponent(ControlType.labelText, "date", string.Empty, "Date"),
-                new FormComponent(ControlType.labelText, "time", string.Empty, "Time"),
-                new FormComponent(ControlType.CHECKBOX, "password", false, "Password protected"),
-                new FormComponent(ControlType.labelText, "status", string.Empty, "Status"),
-                new FormComponent(ControlType.CHECKBOX, "allow_pings", string.Empty, "Allow pings"),
-                new FormComponent(ControlType.CHECKBOX, "allow_comments", string.Empty, "Allow comments"),
-                new FormComponent(ControlType.CHECKBOX, "wp_page_template", string.Empty, "Template"),
-                new FormComponent(ControlType.CHECKBOX, "sticky", string.Empty, "Sticky"),
-                new FormComponent(ControlType.labelText, "wp_page_order", string.Empty, "Order"),
-                new FormComponent(ControlType.labelText, "wp_page_parent_title ", string.Empty, "Parent")
+                new FormComponent(ControlType.MultilineLabel, "excerpt", string.Empty, "Excerpt"),
+                new FormComponent(ControlType.Label, "title", string.Empty, "Title"),
+                new FormComponent(ControlType.Label, "slug", string.Empty, "Slug"),
+                new FormComponent(ControlType.Label, "date", string.Empty, "Date"),
+                new FormComponent(ControlType.Label, "time", string.Empty, "Time"),
+                new FormComponent(ControlType.CheckBox, "password", false, "Password protected"),
+                new FormComponent(ControlType.Label, "status", string.Empty, "Status"),
+                new FormComponent(ControlType.CheckBox, "allow_pings", string.Empty, "Allow pings"),
+                new FormComponent(ControlType.CheckBox, "allow_comments", string.Empty, "Allow comments"),
+                new FormComponent(ControlType.CheckBox, "wp_page_template", string.Empty, "Template"),
+                new FormComponent(ControlType.CheckBox, "sticky", string.Empty, "Sticky"),
+                new FormComponent(ControlType.Label, "wp_page_order", string.Empty, "Order"),
+                new FormComponent(ControlType.Label, "wp_page_parent_title ", string.Empty, "Parent")
               };
             }
             else
             {
                 return new Collection<FormComponent>
               {
-                new FormComponent(ControlType.MULTILINE, "excerpt", pageToDisplay["excerpt"], "Excerpt"),
-                new FormComponent(ControlType.labelText, "title", pageToDisplay.Title, "Title"),
-                new FormComponent(ControlType.labelText, "slug", pageToDisplay["wp_slug"], "Slug"),
-                new FormComponent(ControlType.labelText, "date",
+                new FormComponent(ControlType.MultilineLabel, "excerpt", pageToDisplay["excerpt"], "Excerpt"),
+                new FormComponent(ControlType.Label, "title", pageToDisplay.Title, "Title"),
+                new FormComponent(ControlType.Label, "slug", pageToDisplay["wp_slug"], "Slug"),
+                new FormComponent(ControlType.Label, "date",
                                    ((DateTime) pageToDisplay["dateCreated"]).Date.ToShortDateString(), "Date"),
-                new FormComponent(ControlType.labelText, "time", ((DateTime) pageToDisplay["dateCreated"]).ToShortTimeString(),
+                new FormComponent(ControlType.Label, "time", ((DateTime) pageToDisplay["dateCreated"]).ToShortTimeString(),
                                    "Time"),
-                new FormComponent(ControlType.CHECKBOX, "password", !string.IsNullOrEmpty(pageToDisplay["wp_password"] as string),
+                new FormComponent(ControlType.CheckBox, "password", !string.IsNullOrEmpty(pageToDisplay["wp_password"] as string),
                                    "Password protected"),
-                new FormComponent(ControlType.labelText, "status", pageToDisplay["post_status"], "Status"),
-                new FormComponent(ControlType.CHECKBOX, "allow_pings", pageToDisplay["mt_allow_pings"], "Allow pings"),
-                new FormComponent(ControlType.CHECKBOX, "allow_comments", pageToDisplay["mt_allow_comments"] as bool?,
+                new FormComponent(ControlType.Label, "status", pageToDisplay["post_status"], "Status"),
+                new FormComponent(ControlType.CheckBox, "allow_pings", pageToDisplay["mt_allow_pings"], "Allow pings"),
+                new FormComponent(ControlType.CheckBox, "allow_comments", pageToDisplay["mt_allow_comments"] as bool?,
                                    "Allow comments"),
-                new FormComponent(ControlType.CHECKBOX, "wp_page_template", pageToDisplay["wp_page_template"] as bool?,
+                new FormComponent(ControlType.CheckBox, "wp_page_template", pageToDisplay["wp_page_template"] as bool?,
                                    "Template"),
-                new FormComponent(ControlType.CHECKBOX, "sticky", pageToDisplay["sticky"], "Sticky"),
-                new FormComponent(ControlType.labelText, "wp_page_order", pageToDisplay["wp_page_order"], "Order"),
-                new FormComponent(ControlType.labelText, "wp_page_parent_title ", pageToDisplay["wp_page_parent_title"], "Parent")
+                new FormComponent(ControlType.CheckBox, "sticky", pageToDisplay["sticky"], "Sticky"),
+                new FormComponent(ControlType.Label, "wp_page_order", pageToDisplay["wp_page_order"], "Order"),
+                new FormComponent(ControlType.Label, "wp_page_parent_title ", pageToDisplay["wp_page_parent_title"], "Parent")
               };
             }
         }
@@ -633,21 +633,21 @@ namespace WordPressNet
             {
                 return new Collection<FormComponent>
               {
-                new FormComponent(ControlType.labelText, "categoryName", string.Empty, "Name"),
-                new FormComponent(ControlType.labelText, "categoryDescription", string.Empty, "Description"),
-                new FormComponent(ControlType.labelURL, "htmlUrl", string.Empty, "Link"),
-                new FormComponent(ControlType.labelURL, "rssUrl", string.Empty, "RSS link")
+                new FormComponent(ControlType.Label, "categoryName", string.Empty, "Name"),
+                new FormComponent(ControlType.Label, "categoryDescription", string.Empty, "Description"),
+                new FormComponent(ControlType.LinkLabel, "htmlUrl", string.Empty, "Link"),
+                new FormComponent(ControlType.LinkLabel, "rssUrl", string.Empty, "RSS link")
               };
             }
             else
             {
                 return new Collection<FormComponent>
               {
-                new FormComponent(ControlType.labelText, "categoryName", category.Name, "Name"),
-                new FormComponent(ControlType.labelText, "categoryDescription", category["categoryDescription"],
+                new FormComponent(ControlType.Label, "categoryName", category.Name, "Name"),
+                new FormComponent(ControlType.Label, "categoryDescription", category["categoryDescription"],
                                    "Description"),
-                new FormComponent(ControlType.labelURL, "htmlUrl", category["htmlUrl"], "Link"),
-                new FormComponent(ControlType.labelURL, "rssUrl", category["rssUrl"], "RSS link")
+                new FormComponent(ControlType.LinkLabel, "htmlUrl", category["htmlUrl"], "Link"),
+                new FormComponent(ControlType.LinkLabel, "rssUrl", category["rssUrl"], "RSS link")
               };
             }
         }
@@ -663,11 +663,11 @@ namespace WordPressNet
             {
                 return new Collection<FormComponent>
               {
-                new FormComponent(ControlType.labelText, "name", string.Empty, "Name"),
-                new FormComponent(ControlType.labelText, "count", string.Empty, "Count"),
-                new FormComponent(ControlType.labelText, "slug", string.Empty, "Slug"),
-                new FormComponent(ControlType.labelURL, "html_url", string.Empty, "Link"),
-                new FormComponent(ControlType.labelURL, "rss_url", string.Empty, "RSS link")
+                new FormComponent(ControlType.Label, "name", string.Empty, "Name"),
+                new FormComponent(ControlType.Label, "count", string.Empty, "Count"),
+                new FormComponent(ControlType.Label, "slug", string.Empty, "Slug"),
+                new FormComponent(ControlType.LinkLabel, "html_url", string.Empty, "Link"),
+                new FormComponent(ControlType.LinkLabel, "rss_url", string.Empty, "RSS link")
               };
             }
             else
@@ -676,11 +676,11 @@ namespace WordPressNet
                 // them. A missing key depends on Tag's indexer.
                 return new Collection<FormComponent>
               {
-                new FormComponent(ControlType.labelText, "name", tag.Name, "Name"),
-                new FormComponent(ControlType.labelText, "count", tag["count"] as string, "Count"),
-                new FormComponent(ControlType.labelText, "slug", tag["slug"], "Slug"),
-                new FormComponent(ControlType.labelURL, "html_url", tag["html_url"] as string, "Link"),
-                new FormComponent(ControlType.labelURL, "rss_url", tag["rss_url"] as string, "RSS link")
+                new FormComponent(ControlType.Label, "name", tag.Name, "Name"),
+                new FormComponent(ControlType.Label, "count", tag["count"] as string, "Count"),
+                new FormComponent(ControlType.Label, "slug", tag["slug"], "Slug"),
+                new FormComponent(ControlType.LinkLabel, "html_url", tag["html_url"] as string, "Link"),
+                new FormComponent(ControlType.LinkLabel, "rss_url", tag["rss_url"] as string, "RSS link")
               };
             }
         }

@@ -31,31 +31,31 @@ namespace WordPressNet
                 }
                 var postEditForm = new Collection<FormComponent>
                     {
-                        new FormComponent(ControlType.DateTimePickerDate, "dateCreated", (DateTime)postToEdit["dateCreated"], "Date"),
-                        new FormComponent(ControlType.DateTimePickerTime, "timeCreated", (DateTime)postToEdit["timeCreated"], "Time"),
-                        new FormComponent(ControlType.Text, "mt_keywords", postToEdit["mt_keywords"] as string, "Tags"),
-                        new FormComponent(ControlType.Text, "wp_slug", postToEdit["wp_slug"] as string, "Slug"),
-                        new FormComponent(ControlType.CheckedListBox, "categories", postToEdit["categories"] as Collection<string>, "Categories"),
-                        new FormComponent(ControlType.MultilineText, "mt_excerpt", postToEdit["mt_excerpt"] as string, "Excerpt"),
-                        new FormComponent(ControlType.Text, "wp_password", postToEdit["wp_password"], "Password"),
-                        new FormComponent(ControlType.ComboBox, "post_status", new KeyValuePair<Collection<string>, string>(new Collection<string> { "Draft", "Publish", "Private", "Pending" }, articleStatus), "Status"),
-                        new FormComponent(ControlType.Check, "mt_allow_pings", postToEdit["mt_allow_pings"] as bool?, "Allow pings"),
-                        new FormComponent(ControlType.Check, "mt_allow_comments", postToEdit["mt_allow_comments"] as bool?, "Allow comments"),
+                        new FormComponent(ControlType.DateSelector, "dateCreated", (DateTime)postToEdit["dateCreated"], "Date"),
+                        new FormComponent(ControlType.TimeSelector, "timeCreated", (DateTime)postToEdit["timeCreated"], "Time"),
+                        new FormComponent(ControlType.TextBox, "mt_keywords", postToEdit["mt_keywords"] as string, "Tags"),
+                        new FormComponent(ControlType.TextBox, "wp_slug", postToEdit["wp_slug"] as string, "Slug"),
+                        new FormComponent(ControlType.CategorySelectTree, "categories", postToEdit["categories"] as Collection<string>, "Categories"),
+                        new FormComponent(ControlType.MultilineTextBox, "mt_excerpt", postToEdit["mt_excerpt"] as string, "Excerpt"),
+                        new FormComponent(ControlType.TextBox, "wp_password", postToEdit["wp_password"], "Password"),
+                        new FormComponent(ControlType.SelectionBox, "post_status", new KeyValuePair<Collection<string>, string>(new Collection<string> { "Draft", "Publish", "Private", "Pending" }, articleStatus), "Status"),
+                        new FormComponent(ControlType.CheckBox, "mt_allow_pings", postToEdit["mt_allow_pings"] as bool?, "Allow pings"),
+                        new FormComponent(ControlType.CheckBox, "mt_allow_comments", postToEdit["mt_allow_comments"] as bool?, "Allow comments"),
                     };
                 return postEditForm;
             }
             var newPostForm = new Collection<FormComponent>
                     {
-                        new FormComponent(ControlType.DateTimePickerDate, "dateCreated", null, "Date"),
-                        new FormComponent(ControlType.DateTimePickerTime, "timeCreated", null, "Time"),
-                        new FormComponent(ControlType.Text, "mt_keywords", String.Empty, "Tags"),
-                        new FormComponent(ControlType.Text, "wp_slug", String.Empty, "Slug"),
-                        new FormComponent(ControlType.CheckedListBox, "categories", new Collection<string>(), "Categories"),
-                        new FormComponent(ControlType.MultilineText, "mt_excerpt", String.Empty, "Excerpt"),
-                        new FormComponent(ControlType.Text, "wp_password", String.Empty, "Password"),
-                        new FormComponent(ControlType.ComboBox, "post_status", new KeyValuePair<Collection<string>, string>(new Collection<string> { "Draft", "Publish", "Private", "Pending" }, "Draft"), "Status"),
-                        new FormComponent(ControlType.Check, "mt_allow_pings", true, "Allow pings"),
-                        new FormComponent(ControlType.Check, "mt_allow_comments", true, "Allow comments"),
+                        new FormComponent(ControlType.DateSelector, "dateCreated", null, "Date"),
+                        new FormComponent(ControlType.TimeSelector, "timeCreated", null, "Time"),
+                        new FormComponent(ControlType.TextBox, "mt_keywords", String.Empty, "Tags"),
+                        new FormComponent(ControlType.TextBox, "wp_slug", String.Empty, "Slug"),
+                        new FormComponent(ControlType.CategorySelectTree, "categories", new Collection<string>(), "Categories"),
+                        new FormComponent(ControlType.MultilineTextBox, "mt_excerpt", String.Empty, "Excerpt"),
+                        new FormComponent(ControlType.TextBox, "wp_password", String.Empty, "Password"),
+                        new FormComponent(ControlType.SelectionBox, "post_status", new KeyValuePair<Collection<string>, string>(new Collection<string> { "Draft", "Publish", "Private", "Pending" }, "Draft"), "Status"),
+                        new FormComponent(ControlType.CheckBox, "mt_allow_pings", true, "Allow pings"),
+                        new FormComponent(ControlType.CheckBox, "mt_allow_comments", true, "Allow comments"),
                     };
             return newPostForm;
         }
@@ -101,33 +101,33 @@ namespace WordPressNet
                 if (string.IsNullOrEmpty(pageTitle)) pageTitle = "None";
                 var pageEditForm = new Collection<FormComponent>
                     {
-                        new FormComponent(ControlType.DateTimePickerDate, "dateCreated", (DateTime)pageToEdit["dateCreated"], "Date"),
-                        new FormComponent(ControlType.DateTimePickerTime, "timeCreated", (DateTime)pageToEdit["timeCreated"], "Time"),
-                        new FormComponent(ControlType.MultilineText, "excerpt",((pageToEdit["excerpt"].ToString())), "Excerpt"), 
-                        new FormComponent(ControlType.Text, "wp_slug", pageToEdit["wp_slug"] as string, "Slug"),
-                        new FormComponent(ControlType.ComboBox, "wp_page_template", new KeyValuePair<Collection<string>,string>(GetPageTemplates(),pageToEdit["wp_page_template"] as string),"Template"),
-                        new FormComponent(ControlType.ComboBox, "wp_page_parent_title", new KeyValuePair<Collection<string>, string>(tagVariants, pageTitle), "Parent"),
-                        new FormComponent(ControlType.Numeric, "wp_page_order", pageToEdit["wp_page_order"], "Order"),
-                        new FormComponent(ControlType.Text, "wp_password", pageToEdit["wp_password"], "Password"),
-                        new FormComponent(ControlType.ComboBox, "page_status", new KeyValuePair<Collection<string>, string>(new Collection<string> { "Draft", "Publish", "Private", "Pending" }, pageStatus), "Status"),
-                        new FormComponent(ControlType.Check, "mt_allow_pings", pageToEdit["mt_allow_pings"] as bool?, "Allow pings"),
-                        new FormComponent(ControlType.Check, "mt_allow_comments", pageToEdit["mt_allow_comments"] as bool?, "Allow comments"),
+                        new FormComponent(ControlType.DateSelector, "dateCreated", (DateTime)pageToEdit["dateCreated"], "Date"),
+                        new FormComponent(ControlType.TimeSelector, "timeCreated", (DateTime)pageToEdit["timeCreated"], "Time"),
+                        new FormComponent(ControlType.MultilineTextBox, "excerpt",((pageToEdit["excerpt"].ToString())), "Excerpt"), 
+                        new FormComponent(ControlType.TextBox, "wp_slug", pageToEdit["wp_slug"] as string, "Slug"),
+                        new FormComponent(ControlType.SelectionBox, "wp_page_template", new KeyValuePair<Collection<string>,string>(GetPageTemplates(),pageToEdit["wp_page_template"] as string),"Template"),
+                        new FormComponent(ControlType.SelectionBox, "wp_page_parent_title", new KeyValuePair<Collection<string>, string>(tagVariants, pageTitle), "Parent"),
+                        new FormComponent(ControlType.IntegerBox, "wp_page_order", pageToEdit["wp_page_order"], "Order"),
+                        new FormComponent(ControlType.TextBox, "wp_password", pageToEdit["wp_password"], "Password"),
+                        new FormComponent(ControlType.SelectionBox, "page_status", new KeyValuePair<Collection<string>, string>(new Collection<string> { "Draft", "Publish", "Private", "Pending" }, pageStatus), "Status"),
+                        new FormComponent(ControlType.CheckBox, "mt_allow_pings", pageToEdit["mt_allow_pings"] as bool?, "Allow pings"),
+                        new FormComponent(ControlType.CheckBox, "mt_allow_comments", pageToEdit["mt_allow_comments"] as bool?, "Allow comments"),
                     };
                 return pageEditForm;
             }
             var newForm = new Collection<FormComponent>
                 {
-                    new FormComponent(ControlType.DateTimePickerDate, "dateCreated", DateTime.Now, "Date"),
-                    new FormComponent(ControlType.DateTimePickerTime, "timeCreated",DateTime.Now, "Time"),
-                    new FormComponent(ControlType.MultilineText, "excerpt",String.Empty, "Excerpt"), 
-                    new FormComponent(ControlType.Text, "wp_slug", String.Empty, "Slug"),
-                    new FormComponent(ControlType.ComboBox, "wp_page_template", new KeyValuePair<Collection<string>,string>(GetPageTemplates(),"default"),"Template"),
-                    new FormComponent(ControlType.ComboBox, "wp_page_parent_title", new KeyValuePair<Collection<string>,string>(tagVariants,"None"),"Parent"),
-                    new FormComponent(ControlType.Numeric, "wp_page_order", 0, "Order"),
-                    new FormComponent(ControlType.Text, "wp_password", String.Empty, "Password"),
-                    new FormComponent(ControlType.ComboBox, "page_status", new KeyValuePair<Collection<string>, string>(new Collection<string> {"Draft", "Publish", "Private", "Pending"}, "Draft"), "Status"),
-                    new FormComponent(ControlType.Check, "mt_allow_pings", true, "Allow pings"),
-                    new FormComponent(ControlType.Check, "mt_allow_comments", true, "Allow comments"),
+                    new FormComponent(ControlType.DateSelector, "dateCreated", DateTime.Now, "Date"),
+                    new FormComponent(ControlType.TimeSelector, "timeCreated",DateTime.Now, "Time"),
+                    new FormComponent(ControlType.MultilineTextBox, "excerpt",String.Empty, "Excerpt"), 
+                    new FormComponent(ControlType.TextBox, "wp_slug", String.Empty, "Slug"),
+                    new FormComponent(ControlType.SelectionBox, "wp_page_template", new KeyValuePair<Collection<string>,string>(GetPageTemplates(),"default"),"Template"),
+                    new FormComponent(ControlType.SelectionBox, "wp_page_parent_title", new KeyValuePair<Collection<string>,string>(tagVariants,"None"),"Parent"),
+                    new FormComponent(ControlType.IntegerBox, "wp_page_order", 0, "Order"),
+                    new FormComponent(ControlType.TextBox, "wp_password", String.Empty, "Password"),
+                    new FormComponent(ControlType.SelectionBox, "page_status", new KeyValuePair<Collection<string>, string>(new Collection<string> {"Draft", "Publish", "Private", "Pending"}, "Draft"), "Status"),
+                    new FormComponent(ControlType.CheckBox, "mt_allow_pings", true, "Allow pings"),
+                    new FormComponent(ControlType.CheckBox, "mt_allow_comments", true, "Allow comments"),
                 };
             return newForm;
         }
@@ -151,9 +151,9 @@ namespace WordPressNet
             categoriesNameList.Insert(0,"None");
             var newCategoryForm = new Collection<FormComponent>
                                       {
-                                          new FormComponent(ControlType.Text, "name",String.Empty, "Name"),
-                                          new FormComponent(ControlType.Text, "description", String.Empty, "Description"),
-                                          new FormComponent(ControlType.ComboBox, "parent", new KeyValuePair<Collection<string>,string>(categoriesNameList, "None"), "Parent"),
+                                          new FormComponent(ControlType.TextBox, "name",String.Empty, "Name"),
+                                          new FormComponent(ControlType.TextBox, "description", String.Empty, "Description"),
+                                          new FormComponent(ControlType.SelectionBox, "parent", new KeyValuePair<Collection<string>,string>(categoriesNameList, "None"), "Parent"),
                                       };
             return newCategoryForm;
         }
@@ -435,14 +435,14 @@ namespace WordPressNet
             // Each category is matched against the full flat list, so a tree of n categories takes
             // about n squared comparisons; a category listed as its own parent would recurse
             // without end.
-            foreach (var current in plainCategoryList.Where(c => (int)c["parentId"] == (int)parentCategory["id"]))
+            foreach (var current in plainCategoryList.Where(c => (int)c["parentId"] == (int)parentCategory["categoryId"]))
                 parentCategory.SubCategories.Add(ConstructCategoryNode(ref plainCategoryList, current));
             return parentCategory;
         }
 
         private static Collection<Category> ConstructCategoryTree(Collection<Category> plainCategoryList)
         {
-            var tree = new Category("root");
+            var tree = new Category("root", new Collection<Category>(), null);
             // Only categories with parentId 0 start a branch; a category whose parent id is
             // missing from the list is never placed in the tree.
             foreach (var current in plainCategoryList.Where(c => (int)c["parentId"] == 0))

@@ -64,7 +64,7 @@ namespace WordPressNet
                 // The body has to be fully written and the request stream closed by the using
                 // block before GetResponse is called; otherwise the request is never sent
                 // complete.
-                using (var writer = new XmlTextWriter(prototype.GetRequestStream(), Encoding.UTF8))
+                using (var writer = new XmlTextWriter(prototype.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     document.Save(writer);
                 }
@@ -131,7 +131,7 @@ namespace WordPressNet
                                 new XElement("value",
                                     new XElement("int", ((object)categoryToDelete["categoryId"]).ToString()))))));
 
-                using (var writer = new XmlTextWriter(prototype.GetRequestStream(), Encoding.UTF8))
+                using (var writer = new XmlTextWriter(prototype.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     document.Save(writer);
                 }
@@ -242,7 +242,7 @@ namespace WordPressNet
                                         new XElement("value",
                                         new XElement("string", values["description"].ToString())))))))));
 
-                using (var writer = new XmlTextWriter(prototype.GetRequestStream(), Encoding.UTF8))
+                using (var writer = new XmlTextWriter(prototype.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     document.Save(writer);
                 }

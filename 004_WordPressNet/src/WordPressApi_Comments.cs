@@ -35,8 +35,8 @@ namespace WordPressNet
                 // This way one wp.getComments call returns every comment on the post rather than a
                 // server-side default page. A postid that is not an integer makes int.Parse throw,
                 // which surfaces as an InternalException.
-                CommentCount commentCount = GetCommentCount(int.Parse(post["postid"]));
-                HttpWebRequest request = this.GetPrototype(this.BlogAddress);
+                CommentCount commentCount = GetCommentCount(int.Parse(post["postid"].ToString()));
+                HttpWebRequest request = GetPrototype(this.BlogAddress);
                 XDocument doc = new XDocument(
                     new XElement("methodCall",
                         new XElement("methodName", "wp.getComments"),
@@ -59,7 +59,7 @@ namespace WordPressNet
                 );
                 // Disposing the writer closes the request stream. The body must be complete before
                 // GetResponse is called, so this block has to come first.
-                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     doc.Save(writer);
                 }
@@ -116,7 +116,7 @@ namespace WordPressNet
                 {
                     this.DeleteComment(reply);
                 }
-                HttpWebRequest request = this.GetPrototype(this.BlogAddress);
+                HttpWebRequest request = GetPrototype(this.BlogAddress);
                 XDocument doc = new XDocument(
                     new XElement("methodCall",
                         new XElement("methodName", "wp.deleteComment"),
@@ -128,7 +128,7 @@ namespace WordPressNet
                         )
                     )
                 );
-                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     doc.Save(writer);
                 }
@@ -172,7 +172,7 @@ namespace WordPressNet
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                HttpWebRequest request = this.GetPrototype(this.BlogAddress);
+                HttpWebRequest request = GetPrototype(this.BlogAddress);
                 // Zero as comment_parent makes a top-level comment; otherwise the new comment is a
                 // reply to the parent's comment_id.
                 int parentId = 0;
@@ -199,7 +199,7 @@ namespace WordPressNet
                         )
                     )
                 );
-                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     doc.Save(writer);
                 }
@@ -250,7 +250,7 @@ namespace WordPressNet
                     case CommentStatus.Approved:
                         status = "approve";
                         break;
-                    case CommentStatus.Pending:
+                    case CommentStatus.Hold:
                         status = "hold";
                         break;
                     case CommentStatus.Spam:
@@ -265,7 +265,7 @@ namespace WordPressNet
                 // holds. The cast assumes date_created_gmt holds a DateTime; anything else throws
                 // InvalidCastException, which becomes an InternalException.
                 DateTime createdOn = (DateTime)original["date_created_gmt"];
-                HttpWebRequest request = this.GetPrototype(this.BlogAddress);
+                HttpWebRequest request = GetPrototype(this.BlogAddress);
                 XDocument doc = new XDocument(
                     new XElement("methodCall",
                         new XElement("methodName", "wp.editComment"),
@@ -278,7 +278,7 @@ namespace WordPressNet
                                 new XElement("value",
                                     new XElement("struct",
                                         new XElement("member", new XElement("name", "status"), new XElement("value", new XElement("string", status))),
-                                        new XElement("member", new XElement("name", "date_created_gmt"), new XElement("value", new XElement("dateTime.iso8601", Support.DateTimeToIso8601(createdOn)))),
+                                        new XElement("member", new XElement("name", "date_created_gmt"), new XElement("value", new XElement("dateTime.iso8601", Support.DateTimeToIso8601(createdOn.ToUniversalTime())))),
                                         new XElement("member", new XElement("name", "content"), new XElement("value", new XElement("string", edited.Content))),
                                         new XElement("member", new XElement("name", "author"), new XElement("value", new XElement("string", original["author"]))),
                                         new XElement("member", new XElement("name", "author_url"), new XElement("value", new XElement("string", original["author_url"]))),
@@ -289,7 +289,7 @@ namespace WordPressNet
                         )
                     )
                 );
-                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     doc.Save(writer);
                 }
@@ -330,7 +330,7 @@ namespace WordPressNet
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                HttpWebRequest request = this.GetPrototype(this.BlogAddress);
+                HttpWebRequest request = GetPrototype(this.BlogAddress);
                 XDocument doc = new XDocument(
                     new XElement("methodCall",
                         new XElement("methodName", "wp.getComment"),
@@ -342,7 +342,7 @@ namespace WordPressNet
                         )
                     )
                 );
-                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     doc.Save(writer);
                 }
@@ -385,7 +385,7 @@ namespace WordPressNet
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                HttpWebRequest request = this.GetPrototype(this.BlogAddress);
+                HttpWebRequest request = GetPrototype(this.BlogAddress);
                 // Asks the server for at most 20 comments across the whole blog. Without a post_id
                 // member the request is not limited to one post.
                 XElement structElement = new XElement("struct", new XElement("member", new XElement("name", "number"), new XElement("value", new XElement("string", 20))));
@@ -400,7 +400,7 @@ namespace WordPressNet
                         )
                     )
                 );
-                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), Encoding.UTF8))
+                using (XmlWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     doc.Save(writer);
                 }
