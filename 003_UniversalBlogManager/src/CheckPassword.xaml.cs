@@ -44,7 +44,7 @@ namespace UniversalBlogManager
                     case ControlType.CheckBox:
                         tmpCtrl = new ModularUIControls.CheckBox();
                         break;
-                    case ControlType.TextBlock:
+                    case ControlType.Label:
                         tmpCtrl = new ModularUIControls.TextBlock();
                         break;
                     default:

@@ -64,7 +64,7 @@ namespace UniversalBlogManager
 			}
 			catch (UserFriendlyException ex)
 			{
-				CustomMessageBox.Show(ex.Message, messageBoxButton: MessageBoxButton.OK, image: MessageBoxImage.Hand, owner: this);
+				CustomMessageBox.Show(ex.Message, buttons: MessageBoxButton.OK, image: MessageBoxImage.Hand, owner: this);
 			}
 			catch (InternalException ex)
 			{

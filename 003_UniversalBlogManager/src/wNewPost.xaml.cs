@@ -117,23 +117,23 @@ namespace UniversalBlogManager
                 UBMUIControl.IModularUIControl uiComponent = null;
                 switch (component.Type)
                 {
-                    case ControlType.Textbox:
+                    case ControlType.TextBox:
                         uiComponent = new UBMUIControl.TextBox();
                         break;
-                    case ControlType.Passwordbox:
+                    case ControlType.PasswordBox:
                         uiComponent = new UBMUIControl.PasswordBox();
                         break;
-                    case ControlType.Checkbox:
+                    case ControlType.CheckBox:
                         uiComponent = new UBMUIControl.CheckBox();
                         (uiComponent as UBMUIControl.CheckBox).ReadOnly = false;
                         break;
-                    case ControlType.TextBlock:
+                    case ControlType.Label:
                         uiComponent = new UBMUIControl.TextBlock();
                         break;
                     case ControlType.MultilineLabel:
                         uiComponent = new UBMUIControl.MultilineLabel();
                         break;
-                    case ControlType.MultilineTextbox:
+                    case ControlType.MultilineTextBox:
                         uiComponent = new UBMUIControl.MultilineTextBox();
                         break;
                     case ControlType.LinkLabel:
@@ -148,7 +148,7 @@ namespace UniversalBlogManager
                     case ControlType.TimeSelector:
                         uiComponent = new UBMUIControl.TimeSelector();
                         break;
-                    case ControlType.CategorySelectionTree:
+                    case ControlType.CategorySelectTree:
                         uiComponent =
                             new UBMUIControl.CategorySelectionTree(_myParent.BlogCategories,
                                                                    component.Value as Collection<string>);

@@ -198,7 +198,7 @@ namespace UniversalBlogManager
 					// a distinct Key.
 					var dict = p.ToDictionary(val => val.Key, val => val.Value);
 
-					var comment = new Comment(content, string.Empty, CommentStatus.Published, -1, string.Empty, dict);
+					var comment = new Comment(content, string.Empty, CommentStatus.Approved, -1, string.Empty, dict);
 
 					this._kernel.CreateComment(this._post, this._parentComment, comment);
 
@@ -232,9 +232,9 @@ namespace UniversalBlogManager
 
 					var dict = p.ToDictionary(val => val.Key, val => val.Value);
 
-					var comment = new Comment(content, string.Empty, CommentStatus.Published, -1, string.Empty, dict);
+					var comment = new Comment(content, string.Empty, CommentStatus.Approved, -1, string.Empty, dict);
 
-					var result = this._kernel.EditComment(this._loadedComment, comment, CommentStatus.Published);
+					var result = this._kernel.EditComment(this._loadedComment, comment, CommentStatus.Approved);
 
 					// The window closes only when the plugin reports success; a false result
 					// leaves it open with nothing shown to the user.
@@ -341,23 +341,23 @@ namespace UniversalBlogManager
 			{
 				switch (component.Type)
 				{
-					case ControlType.Textbox:
+					case ControlType.TextBox:
 						control = new TextBox();
 						break;
-					case ControlType.Password:
+					case ControlType.PasswordBox:
 						control = new PasswordBox();
 						break;
-					case ControlType.Checkbox:
+					case ControlType.CheckBox:
 						control = new CheckBox();
 						(control as CheckBox).ReadOnly = false;
 						break;
 					case ControlType.Label:
 						control = new TextBlock();
 						break;
-					case ControlType.NewTagsMultilineLabel:
+					case ControlType.MultilineLabel:
 						control = new MultilineLabel();
 						break;
-					case ControlType.Multiline:
+					case ControlType.MultilineTextBox:
 						control = new MultilineTextBox();
 						break;
 					case ControlType.LinkLabel:
