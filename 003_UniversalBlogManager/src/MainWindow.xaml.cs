@@ -25,7 +25,7 @@ namespace UniversalBlogManager
     public sealed partial class MainWindow: System.Windows.Window, IDisposable
     {
         /// <summary>
-        /// Only its interval is changed in the code shown; it is disposed with the window.
+        /// Reloads every account tab each Settings.UpdateInterval; it is disposed with the window.
         /// </summary>
         private readonly System.Timers.Timer _refreshTimer = new System.Timers.Timer();
         /// <summary>
@@ -39,6 +39,16 @@ namespace UniversalBlogManager
 
             Version ver = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
             this.Title = "Universal Blog Manager " + ver.Major + "." + ver.Minor;
+
+            _refreshTimer.Interval = Properties.Settings.Default.UpdateInterval;
+            _refreshTimer.Elapsed += (sender, e) => Dispatcher.Invoke(new Action(RefreshTabs));
+            _refreshTimer.Start();
+        }
+
+        private void RefreshTabs()
+        {
+            foreach (TabItem tab in this.tabAccounts.Items)
+                ((AccountControl)((Grid)tab.Content).Children[0]).Refresh();
         }
 
         public void Dispose()
@@ -340,6 +350,7 @@ Nanny Ogg, Wyrd Sisters, T. Pratchett",
 
         private void mnuRefresh_Click(object sender, RoutedEventArgs e)
         {
+            RefreshTabs();
         }
 
         private void mnuSettings_Click(object sender, RoutedEventArgs e)
