@@ -18,9 +18,22 @@ namespace Tests
         public static string User { get { return Setting("BlogUser"); } }
         public static string Password { get { return Setting("BlogPassword"); } }
 
-        static string Setting(string key)
+        public static string Setting(string key)
         {
-            return ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[key].Value;
+            return Config.AppSettings.Settings[key].Value;
+        }
+
+        /// <summary>
+        /// Mono's configuration system does not reliably find the test domain's config file: it is
+        /// opened by name, and the plug-in's settings from it are handed on here.
+        /// </summary>
+        static readonly Configuration Config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+
+        static TestBlog()
+        {
+            var section = (ClientSettingsSection)Config.GetSection("applicationSettings/WordPressNet.Properties.Settings");
+            foreach (SettingElement setting in section.Settings)
+                WordPressNet.Properties.Settings.Default[setting.Name] = setting.Value.ValueXml.InnerText;
         }
 
         public static Dictionary<string, object> LogOnData(string password)

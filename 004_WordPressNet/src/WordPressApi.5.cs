@@ -465,7 +465,7 @@ namespace WordPressNet
 
             var valueAttribute = tableName == "postviews" ? "title" : "value";
 
-            var request = (HttpWebRequest)WebRequest.Create(string.Format("https://stats.wordpress.com/csv.php?api_key={0}&blog_uri={1}&table={2}&format=xml&days=3&limit=-1", apiKey, new Uri(BlogAddress).Host, tableName));
+            var request = (HttpWebRequest)WebRequest.Create(string.Format(Properties.Settings.Default.StatsServiceUrl + "?api_key={0}&blog_uri={1}&table={2}&format=xml&days=3&limit=-1", apiKey, new Uri(BlogAddress).Host, tableName));
 
             try
             {

@@ -306,7 +306,7 @@ namespace WordPressNet
             // An empty string is returned without making a request when either credential is
             // missing; callers cannot tell that apart from a failed request.
             if (string.IsNullOrEmpty(username) || string.IsNullOrEmpty(password)) return string.Empty;
-            var loginRequest = (HttpWebRequest)WebRequest.Create("https://public-api.wordpress.com/getuserblogs.php");
+            var loginRequest = (HttpWebRequest)WebRequest.Create(Properties.Settings.Default.ApiKeyServiceUrl);
             loginRequest.Credentials = new NetworkCredential(username, password);
             try
             {

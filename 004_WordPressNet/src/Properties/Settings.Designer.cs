@@ -21,5 +21,23 @@ namespace WordPressNet.Properties
                 return ((string)(this["WordPressNet_ErrorReport_ErrorReport"]));
             }
         }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://public-api.wordpress.com/getuserblogs.php")]
+        public string ApiKeyServiceUrl {
+            get {
+                return ((string)(this["ApiKeyServiceUrl"]));
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://stats.wordpress.com/csv.php")]
+        public string StatsServiceUrl {
+            get {
+                return ((string)(this["StatsServiceUrl"]));
+            }
+        }
     }
 }
