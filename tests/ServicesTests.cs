@@ -1,8 +1,13 @@
+using System;
 using System.Collections.ObjectModel;
+using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Configuration;
 using PluginBase;
-using WordPressNet;
+using UniversalBlogManager;
+using UniversalBlogManager.ServiceReference1;
 using Xunit;
 
 namespace Tests
@@ -53,6 +58,20 @@ namespace Tests
             {
                 settings[setting] = address;
             }
+        }
+        [Fact]
+        public void ErrorReportReachesTheSupportServiceThatTheProgramsConfigNames()
+        {
+            var config = ConfigurationManager.OpenExeConfiguration(typeof(PluginLoader).Assembly.Location);
+            var endpoint = ServiceModelSectionGroup.GetSectionGroup(config).Client.Endpoints.Cast<ChannelEndpointElement>()
+                .Single(e => e.Contract == "ServiceReference1.TELRITRASupportServiceSoap");
+            Assert.Equal("basicHttpBinding", endpoint.Binding);
+            var message = "report " + Guid.NewGuid();
+
+            var client = new TELRITRASupportServiceSoapClient(new BasicHttpBinding(), new EndpointAddress(endpoint.Address));
+            Assert.True(client.ReportError("UBM3", "3.0", message, string.Empty));
+            client.Close();
+            Assert.Contains("UBM3\t3.0\t" + message, File.ReadAllText(TestBlog.Setting("SupportReports")));
         }
     }
 }
