@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using PluginBase;
 using UniversalBlogManager;
@@ -68,6 +69,20 @@ namespace Tests
 
             var unknown = new LoginInfo(TestBlog.LogOnData(TestBlog.Password), "No.Such.Plugin", "None", true, "id");
             Assert.Throws<UserFriendlyException>(() => PluginLoader.Instantiate(unknown));
+        }
+        [Fact]
+        public void APluginThatCannotBeLoadedIsReportedToTheUser()
+        {
+            var bad = Path.Combine(Path.GetDirectoryName(typeof(PluginLoader).Assembly.Location), "Plugins", "broken.dll");
+            File.WriteAllText(bad, "not an assembly");
+            try
+            {
+                Assert.Contains("broken.dll", Assert.Throws<UserFriendlyException>(() => PluginLoader.LoadPlugins()).Message);
+            }
+            finally
+            {
+                File.Delete(bad);
+            }
         }
     }
 }

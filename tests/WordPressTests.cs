@@ -244,5 +244,13 @@ namespace Tests
                 ((IPages)_api).DeletePage(page);
             }
         }
+        [Fact]
+        public void Iso8601DatesRoundTripAndUnknownTextIsNow()
+        {
+            var date = new DateTime(2026, 3, 9, 14, 7, 5);
+            Assert.Equal("20260309T14:07:05", WordPressNet.Support.DateTimeToIso8601(date));
+            Assert.Equal(date, WordPressNet.Support.DateTimeFromIso8601("20260309T14:07:05"));
+            Assert.InRange(WordPressNet.Support.DateTimeFromIso8601("2026-03-09"), DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
+        }
     }
 }
