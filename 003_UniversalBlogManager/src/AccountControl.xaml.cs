@@ -150,6 +150,21 @@ namespace UniversalBlogManager
         /// </summary>
         private void RefreshComments()
         {
+            ShowPostComments();
+            if (_kernel is ITotalComments)
+                Run(() =>
+                    {
+                        trvLatestComments.Items.Clear();
+                        foreach (var comment in ((ITotalComments)_kernel).GetLatestComments())
+                            trvLatestComments.Items.Add(CommentNode(comment));
+                    });
+        }
+
+        /// <summary>
+        /// Shows the comments of the selected post, replies under their parent.
+        /// </summary>
+        private void ShowPostComments()
+        {
             var comments = _kernel as IComments;
             if (comments == null)
                 return;
@@ -159,12 +174,6 @@ namespace UniversalBlogManager
                     if (lstPosts.SelectedPost != null)
                         foreach (var comment in comments.GetComments(lstPosts.SelectedPost))
                             trvComments.Items.Add(CommentNode(comment));
-                    if (_kernel is ITotalComments)
-                    {
-                        trvLatestComments.Items.Clear();
-                        foreach (var comment in ((ITotalComments)_kernel).GetLatestComments())
-                            trvLatestComments.Items.Add(CommentNode(comment));
-                    }
                 });
         }
 
@@ -356,7 +365,7 @@ namespace UniversalBlogManager
         private void lstPosts_SelectedIndexChanged(object sender, SelectedIndexChangedEventArgs e)
         {
             Run(() => BuildForm(spPostDetails, ((IPosts)_kernel).GetPostDisplayForm(e.Item)));
-            RefreshComments();
+            ShowPostComments();
         }
 
         private void lstPosts_EditPost(object sender, EditArticleEventArgs e)
