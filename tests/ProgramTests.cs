@@ -47,6 +47,12 @@ namespace Tests
             Assert.True(Globals.ComparePasswords("secret"));
             Assert.False(Globals.ComparePasswords(string.Empty));
 
+            // The setting, not the remembered password, picks the key.
+            Settings.Default.UseMasterPassword = false;
+            Globals.SaveAccounts(plain);
+            AssertSameAccounts(Accounts(), Globals.DecryptAccounts());
+            Assert.True(Globals.ComparePasswords(string.Empty));
+
             Globals.SaveAccounts(new List<LoginInfo>());
             Assert.Equal(string.Empty, Settings.Default.BlogProviders);
             Assert.Empty(Globals.DecryptAccounts());
@@ -83,6 +89,14 @@ namespace Tests
             {
                 File.Delete(bad);
             }
+        }
+
+        [Fact]
+        public void TheIconResourcesLoad()
+        {
+            Assert.Equal(16, Resources.UBp2.Width);
+            Assert.Equal(16, Resources.UBp3.Width);
+            Assert.Equal(16, Resources.ViewIcon.Width);
         }
     }
 }

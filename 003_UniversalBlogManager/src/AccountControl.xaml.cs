@@ -156,7 +156,7 @@ namespace UniversalBlogManager
                     {
                         trvLatestComments.Items.Clear();
                         foreach (var comment in ((ITotalComments)_kernel).GetLatestComments())
-                            trvLatestComments.Items.Add(CommentNode(comment));
+                            trvLatestComments.Items.Add(CommentNode(comment, false));
                     });
         }
 
@@ -295,9 +295,10 @@ namespace UniversalBlogManager
         }
 
         /// <summary>
-        /// A comment with its replies below it and the plug-in's context menu.
+        /// A comment with the plug-in's context menu and, with withReplies, its replies below it
+        /// (the latest comments are a flat list that holds the replies already).
         /// </summary>
-        private TreeViewItem CommentNode(Comment comment)
+        private TreeViewItem CommentNode(Comment comment, bool withReplies = true)
         {
             var node = new TreeViewItem
                 {
@@ -308,8 +309,9 @@ namespace UniversalBlogManager
                 };
             foreach (var descriptor in ((IComments)_kernel).GetCommentContextMenu())
                 node.ContextMenu.Items.Add(CommentMenuItem(descriptor, comment));
-            foreach (var reply in comment.Replies)
-                node.Items.Add(CommentNode(reply));
+            if (withReplies)
+                foreach (var reply in comment.Replies)
+                    node.Items.Add(CommentNode(reply));
             return node;
         }
 

@@ -20,8 +20,7 @@ namespace UniversalBlogManager
         private static readonly byte[] Salt = Encoding.UTF8.GetBytes("UniversalBlogManager accounts");
 
         /// <summary>
-        /// The master password in force; null until it is asked for, empty for the default
-        /// encryption.
+        /// The master password in force while protection is on; null until it is asked for or set.
         /// </summary>
         private static string _masterPassword;
 
@@ -32,7 +31,8 @@ namespace UniversalBlogManager
 
         /// <summary>
         /// The saved accounts, empty when none are saved. With a master password in use it is
-        /// asked for once and kept; a wrong one is asked again.
+        /// asked for once and kept; a wrong one is asked again. When the prompt is not confirmed
+        /// the application is shutting down and no accounts are given.
         /// </summary>
         public static List<LoginInfo> DecryptAccounts()
         {
@@ -45,11 +45,12 @@ namespace UniversalBlogManager
 
             while (true)
             {
-                if (_masterPassword == null)
-                    _masterPassword = AskMasterPassword();
+                var password = MasterPassword();
+                if (password == null)
+                    return new List<LoginInfo>();
                 try
                 {
-                    return Deserialize(Crypt(data, _masterPassword, false));
+                    return Deserialize(Crypt(data, password, false));
                 }
                 catch (CryptographicException)
                 {
@@ -63,8 +64,9 @@ namespace UniversalBlogManager
         }
 
         /// <summary>
-        /// Encrypts the accounts with the key in force and saves them; an empty list saves an
-        /// empty string.
+        /// Encrypts the accounts with the key that Settings.UseMasterPassword picks and saves them;
+        /// an empty list saves an empty string. When the master password prompt is not confirmed
+        /// the saved accounts stay as they are.
         /// </summary>
         public static void SaveAccounts(List<LoginInfo> accounts)
         {
@@ -80,16 +82,19 @@ namespace UniversalBlogManager
                     new BinaryFormatter().Serialize(stream, accounts);
                     data = stream.ToArray();
                 }
-                data = string.IsNullOrEmpty(_masterPassword)
-                           ? ProtectedData.Protect(data, Salt, DataProtectionScope.CurrentUser)
-                           : Crypt(data, _masterPassword, true);
+                var password = MasterPassword();
+                if (password == null)
+                    return;
+                data = Settings.Default.UseMasterPassword
+                           ? Crypt(data, password, true)
+                           : ProtectedData.Protect(data, Salt, DataProtectionScope.CurrentUser);
                 Settings.Default.BlogProviders = Convert.ToBase64String(data);
             }
             Settings.Default.Save();
         }
 
         /// <summary>
-        /// The key for later saves; an empty string means the default encryption.
+        /// The master password for later saves and comparisons while protection is on.
         /// </summary>
         public static void SetMasterPassword(string password)
         {
@@ -97,11 +102,11 @@ namespace UniversalBlogManager
         }
 
         /// <summary>
-        /// Whether the string is the master password in force ("" when none is set).
+        /// Whether the string is the master password in force ("" when protection is off).
         /// </summary>
         public static bool ComparePasswords(string password)
         {
-            return password == (_masterPassword ?? string.Empty);
+            return password == MasterPassword();
         }
 
         public static void HandleInternalException(InternalException exc)
@@ -115,11 +120,27 @@ namespace UniversalBlogManager
             }
         }
 
+        /// <summary>
+        /// With protection on, the master password, asked for once when it is not known yet; null
+        /// when the prompt was not confirmed. Empty with protection off.
+        /// </summary>
+        private static string MasterPassword()
+        {
+            if (!Settings.Default.UseMasterPassword)
+                return string.Empty;
+            if (_masterPassword == null)
+                _masterPassword = AskMasterPassword();
+            return _masterPassword;
+        }
+
+        /// <summary>
+        /// The password typed at the prompt; null when it was not confirmed (Exit or the close
+        /// box, which shut the application down).
+        /// </summary>
         private static string AskMasterPassword()
         {
             var dialog = new wMasterPassword();
-            dialog.ShowDialog();
-            return dialog.Response ?? string.Empty;
+            return dialog.ShowDialog() == true ? dialog.Response : null;
         }
 
         private static List<LoginInfo> Deserialize(byte[] data)

@@ -31,6 +31,8 @@ namespace UniversalBlogManager
 		private void button1_Click(object sender, RoutedEventArgs e) //NEW
 		{
 			this.lsvAccounts.IsEnabled = false;
+			// Nothing is selected, so Save adds the new account without replacing another.
+			this.lsvAccounts.SelectedIndex = -1;
 
 			this.expSettings.IsExpanded = true;
 			this.expSettings.IsEnabled = true;
@@ -90,10 +92,13 @@ namespace UniversalBlogManager
 				lvi.Tag = info;
 
 				// A disabled list means the form was opened by Edit, so the edited entry is
-				// replaced; after New nothing is selected in the list, so nothing is removed.
+				// replaced; after New nothing is selected in the list, so nothing is removed. An entry
+				// added in this visit is only dropped from AddedAccounts.
 				if (!this.lsvAccounts.IsEnabled && (this.lsvAccounts.SelectedItems.Count > 0))
 				{
-                    RemovedAccounts.Add((LoginInfo)((ListViewItem)this.lsvAccounts.SelectedItems[0]).Tag);
+					var edited = (LoginInfo)((ListViewItem)this.lsvAccounts.SelectedItems[0]).Tag;
+					if (!AddedAccounts.Remove(edited))
+						RemovedAccounts.Add(edited);
 					this.lsvAccounts.Items.RemoveAt(this.lsvAccounts.Items.IndexOf(this.lsvAccounts.SelectedItems[0]));
 				}
 
@@ -165,7 +170,10 @@ namespace UniversalBlogManager
 		{
 			if (this.lsvAccounts.IsEnabled && (this.lsvAccounts.SelectedItems.Count > 0))
 			{
-				this.RemovedAccounts.Add((LoginInfo)((ListViewItem)this.lsvAccounts.SelectedItems[0]).Tag);
+				// An account added in this visit is only dropped from AddedAccounts.
+				var deleted = (LoginInfo)((ListViewItem)this.lsvAccounts.SelectedItems[0]).Tag;
+				if (!this.AddedAccounts.Remove(deleted))
+					this.RemovedAccounts.Add(deleted);
 				this.lsvAccounts.Items.RemoveAt(this.lsvAccounts.Items.IndexOf(this.lsvAccounts.SelectedItems[0]));
 			}
 
