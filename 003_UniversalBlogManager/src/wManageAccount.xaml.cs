@@ -92,14 +92,10 @@ namespace UniversalBlogManager
 				lvi.Tag = info;
 
 				// A disabled list means the form was opened by Edit, so the edited entry is
-				// replaced; after New nothing is selected in the list, so nothing is removed. An entry
-				// added in this visit is only dropped from AddedAccounts.
+				// replaced; after New nothing is selected in the list, so nothing is removed.
 				if (!this.lsvAccounts.IsEnabled && (this.lsvAccounts.SelectedItems.Count > 0))
 				{
-					var edited = (LoginInfo)((ListViewItem)this.lsvAccounts.SelectedItems[0]).Tag;
-					if (!AddedAccounts.Remove(edited))
-						RemovedAccounts.Add(edited);
-					this.lsvAccounts.Items.RemoveAt(this.lsvAccounts.Items.IndexOf(this.lsvAccounts.SelectedItems[0]));
+					this.RemoveSelectedAccount();
 				}
 
 				AddedAccounts.Add(info);
@@ -170,16 +166,24 @@ namespace UniversalBlogManager
 		{
 			if (this.lsvAccounts.IsEnabled && (this.lsvAccounts.SelectedItems.Count > 0))
 			{
-				// An account added in this visit is only dropped from AddedAccounts.
-				var deleted = (LoginInfo)((ListViewItem)this.lsvAccounts.SelectedItems[0]).Tag;
-				if (!this.AddedAccounts.Remove(deleted))
-					this.RemovedAccounts.Add(deleted);
-				this.lsvAccounts.Items.RemoveAt(this.lsvAccounts.Items.IndexOf(this.lsvAccounts.SelectedItems[0]));
+				this.RemoveSelectedAccount();
 			}
 
 			this.lsvAccounts.IsEnabled = true;
 			this.expSettings.IsExpanded = false;
 			this.expSettings.IsEnabled = false;
+		}
+
+		/// <summary>
+		/// Takes the selected account out of the list; one added in this visit is only dropped
+		/// from AddedAccounts, any other goes into RemovedAccounts.
+		/// </summary>
+		private void RemoveSelectedAccount()
+		{
+			var entry = (ListViewItem)this.lsvAccounts.SelectedItems[0];
+			if (!this.AddedAccounts.Remove((LoginInfo)entry.Tag))
+				this.RemovedAccounts.Add((LoginInfo)entry.Tag);
+			this.lsvAccounts.Items.Remove(entry);
 		}
 
 		private void btnEdit_Click(object sender, RoutedEventArgs e) //BTN_EDIT
