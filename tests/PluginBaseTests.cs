@@ -46,7 +46,7 @@ namespace Tests
             Assert.Equal("<p>body</p>", copy.Body);
             Assert.Equal("8", copy["postid"]);
             Assert.Equal(1, copy["new"]);
-            Assert.Null(copy.Link);
+            Assert.Equal(string.Empty, copy.Link);
         }
 
         [Fact]

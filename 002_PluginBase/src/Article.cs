@@ -49,8 +49,7 @@ namespace PluginBase
             }
         }
         /// <summary>
-        /// Link is not serialized, so a deserialized Article has a null Link, unlike the empty
-        /// string the public constructor guarantees.
+        /// Restores what GetObjectData wrote, the link included.
         /// </summary>
         protected Article(SerializationInfo info, StreamingContext context)
         {
@@ -60,7 +59,7 @@ namespace PluginBase
             _title = (string)info.GetValue("title", typeof(string));
             _body = (string)info.GetValue("text", typeof(string));
             _values = (Dictionary<string, object>)info.GetValue("values", typeof(Dictionary<string, object>));
-
+            _link = info.GetString("link");
         }
 
         #endregion
@@ -115,8 +114,9 @@ namespace PluginBase
 
             info.AddValue("title", _title);
             info.AddValue("text", _body);
-            // Keys title, text and values must match the deserialization constructor.
+            // Keys title, text, values and link must match the deserialization constructor.
             info.AddValue("values", _values);
+            info.AddValue("link", _link);
 
         }
     }

@@ -67,8 +67,8 @@ namespace PluginBase
                 var custom =
                     new CustomMessageBoxWindow(message, buttons, image)
                         {WindowStartupLocation = WindowStartupLocation.CenterScreen};
-                // Same as Show in effect, since the window's own Show also runs modally.
-                var tempRes= custom.ShowDialog();
+                // Same as Show, since the window's own Show also runs modally.
+                var tempRes= custom.Show();
                 _shown = false;
                 return tempRes;
             }

@@ -14,6 +14,12 @@ namespace PluginBase
         /// </summary>
         private readonly MessageBoxButton _buttons; 
 
+        /// <summary>
+        /// Set by Cancel in YesNoCancel, whose result is null; a closed window itself only gives
+        /// true or false.
+        /// </summary>
+        private bool _cancelled;
+
         public CustomMessageBoxWindow(string message, MessageBoxButton buttons, MessageBoxImage image)
         {
             InitializeComponent();
@@ -77,7 +83,8 @@ namespace PluginBase
         /// </summary>
         public bool? Show()
         {
-            return ShowDialog();
+            var result = ShowDialog();
+            return _cancelled ? null : result;
         }
 
         private void btnAbort_Click(object sender, RoutedEventArgs e)
@@ -122,9 +129,10 @@ namespace PluginBase
                     break;
                 case MessageBoxButton.YesNoCancel:
                     // Setting DialogResult to null does not close the window, hence the explicit
-                    // Close; Cancel yields null, the same value the static wrapper returns when
-                    // suppressed.
+                    // Close; Show then yields null for Cancel, the same value the static wrapper
+                    // returns when suppressed.
                     DialogResult = null;
+                    _cancelled = true;
                     break;
                 case MessageBoxButton.YesNo:
                     DialogResult = false;
