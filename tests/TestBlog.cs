@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Configuration;
 using System.Linq;
+using System.Net;
 using PluginBase;
 using WordPressNet;
 
@@ -39,6 +40,19 @@ namespace Tests
         public static Dictionary<string, object> LogOnData(string password)
         {
             return new Dictionary<string, object> { { "address", Address }, { "username", User }, { "password", password } };
+        }
+
+        /// <summary>Gives a post or page a custom field, which the plug-in only reads.</summary>
+        public static void AddCustomField(object postId, string key, string value)
+        {
+            using (var client = new WebClient())
+                client.UploadString(Address + "xmlrpc.php", "<methodCall><methodName>wp.editPost</methodName><params>" +
+                    "<param><value><int>1</int></value></param><param><value><string>" + User + "</string></value></param>" +
+                    "<param><value><string>" + Password + "</string></value></param><param><value><int>" + postId + "</int></value></param>" +
+                    "<param><value><struct><member><name>custom_fields</name><value><array><data><value><struct>" +
+                    "<member><name>key</name><value><string>" + key + "</string></value></member>" +
+                    "<member><name>value</name><value><string>" + value + "</string></value></member>" +
+                    "</struct></value></data></array></value></member></struct></value></param></params></methodCall>");
         }
 
         /// <summary>The plug-in's template logs on, as the program does it.</summary>

@@ -77,6 +77,10 @@ namespace Tests
             var loaded = posts.LoadPost(path);
             Assert.Equal(listed.Title, loaded.Title);
             Assert.Equal(listed["postid"], loaded["postid"]);
+            Assert.Equal(listed.Link, loaded.Link);
+            // A file's data may hold only what a post is made of.
+            posts.SavePost(new Article("t", "b", string.Empty, new Dictionary<string, object> { { "address", new Uri(TestBlog.Address) } }), path);
+            Assert.Throws<InternalException>(() => posts.LoadPost(path));
 
             Assert.True(posts.DeletePost(listed));
             Assert.DoesNotContain(posts.GetPosts(20), p => p.Title == listed.Title);
@@ -91,10 +95,14 @@ namespace Tests
             var child = NewPage(Unique("Child"), parent.Title);
             pages.CreatePage(child);
 
+            TestBlog.AddCustomField(child["page_id"], "mood", "calm");
             var listed = pages.GetPages().Single(p => p.Title == child.Title);
             Assert.Equal("publish", listed["page_status"].ToString().ToLower().Replace("published", "publish"));
             Assert.Equal(parent["page_id"].ToString(), listed["wp_page_parent_id"].ToString());
             Assert.True(pages.PageExistsAtProvider(listed));
+            var field = Assert.Single((Collection<CustomField>)listed["customfields"]);
+            Assert.Equal("mood calm", field.Key + " " + field.Value);
+            Assert.True(int.Parse(field.Id) > 0);
 
             var values = TestBlog.Read(pages.GetPageEditForm(listed));
             values["excerpt"] = "short";
@@ -108,6 +116,8 @@ namespace Tests
             var path = Path.GetTempFileName();
             pages.SavePage(edited, path);
             Assert.Equal(edited["page_id"], pages.LoadPage(path)["page_id"]);
+            pages.SavePage(new Article("t", "b", string.Empty, new Dictionary<string, object> { { "address", new Uri(TestBlog.Address) } }), path);
+            Assert.Throws<InternalException>(() => pages.LoadPage(path));
 
             Assert.True(pages.DeletePage(edited));
             Assert.True(pages.DeletePage(pages.GetPages().Single(p => p.Title == parent.Title)));
@@ -122,6 +132,9 @@ namespace Tests
             var form = TestBlog.Read(categories.GetNewCategoryForm());
             form["name"] = parentName;
             categories.CreateCategory(form);
+            // A fault in the server's reply, here for a blank name, is reported.
+            form["name"] = "";
+            Assert.Contains("could not be created", Assert.Throws<InternalException>(() => categories.CreateCategory(form)).Message);
             var childForm = TestBlog.Read(categories.GetNewCategoryForm());
             Assert.Contains(parentName, ((KeyValuePair<Collection<string>, string>)categories.GetNewCategoryForm().Single(c => c.Key == "parent").Value).Key);
             childForm["name"] = Unique("Child");

@@ -219,9 +219,9 @@ namespace WordPressNet
 
                 using (WebResponse response = request.GetResponse())
                 {
-                    // ContentLength is -1 when the server sends no length, which would lower the
-                    // running total.
-                    ReceivedBytes += response.ContentLength;
+                    // ContentLength is -1 when the server sends no length; that counts as 0 rather
+                    // than lowering the running total.
+                    ReceivedBytes += Math.Max(response.ContentLength, 0);
 
                     // DTD processing is prohibited, so a response containing a DTD throws
                     // XmlException instead of being expanded. That surfaces as an

@@ -182,9 +182,9 @@ namespace WordPressNet
 
 				using(WebResponse response = prototype.GetResponse())
 				{
-					// ContentLength is -1 when the server sends no length, which lowers the
-					// received total.
-					ReceivedBytes += response.ContentLength;
+					// ContentLength is -1 when the server sends no length; that counts as 0 rather
+					// than lowering the received total.
+					ReceivedBytes += Math.Max(response.ContentLength, 0);
 					result = (Collection<Article>)ParseResponse("wp.getPages", XDocument.Load(new XmlTextReader(response.GetResponseStream())));
 				}
 			}
@@ -244,7 +244,7 @@ namespace WordPressNet
 
 				using(WebResponse response = prototype.GetResponse())
 				{
-					ReceivedBytes += response.ContentLength;
+					ReceivedBytes += Math.Max(response.ContentLength, 0);
 					result = (int)ParseResponse("wp.deletePage", XDocument.Load(new XmlTextReader(response.GetResponseStream())));
 				}
 			}
@@ -305,7 +305,7 @@ namespace WordPressNet
 
 				using(WebResponse response = prototype.GetResponse())
 				{
-					ReceivedBytes += response.ContentLength;
+					ReceivedBytes += Math.Max(response.ContentLength, 0);
 					result =
 						(Collection<string>)ParseResponse("wp.getPageTemplates", XDocument.Load(new XmlTextReader(response.GetResponseStream())));
 				}
@@ -358,9 +358,9 @@ namespace WordPressNet
 				// from timeCreated. Seconds are forced to 0, so 14:07:59 on the time value becomes
 				// 14:07:00.
 				DateTime dateTime = new DateTime(date.Year, date.Month, date.Day, time.Hour, time.Minute, 0);
-				// The local offset is read for the current moment, not for the page's date. A page
-				// dated across a daylight-saving change is shifted by today's offset.
-				TimeSpan offset = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now);
+				// The local offset is read for the page's own date and time, so a page dated across
+				// a daylight-saving change gets the offset in force then.
+				TimeSpan offset = TimeZone.CurrentTimeZone.GetUtcOffset(dateTime);
 				// Subtracting the local offset converts local time to GMT for date_created_gmt. At
 				// UTC+02:00, 14:07 local is sent as 12:07.
 				string newDate = Support.DateTimeToIso8601(dateTime.Subtract(offset));
@@ -449,7 +449,7 @@ namespace WordPressNet
 
 				using(WebResponse response = prototype.GetResponse())
 				{
-					ReceivedBytes += response.ContentLength;
+					ReceivedBytes += Math.Max(response.ContentLength, 0);
 					int id = (int)ParseResponse("wp.newPage", XDocument.Load(new XmlTextReader(response.GetResponseStream())));
 					// The server-assigned id is written back into the caller's article. The caller
 					// sees the new page_id only after a successful call.

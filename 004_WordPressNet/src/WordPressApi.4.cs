@@ -30,7 +30,7 @@ namespace WordPressNet
                 var webRequest = GetPrototype(this.BlogAddress);
                 var dateCreated = (System.DateTime)newPageContent["dateCreated"];
                 var timeCreated = (System.DateTime)newPageContent["timeCreated"];
-                var utcOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(System.DateTime.Now);
+                var utcOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(dateCreated.Date + timeCreated.TimeOfDay);
                 var utcTime = new System.DateTime(dateCreated.Year, dateCreated.Month, dateCreated.Day, timeCreated.Hour, timeCreated.Minute, 0).Subtract(utcOffset);
                 var isoTimestamp = Support.DateTimeToIso8601(utcTime);
                 string status;
@@ -81,7 +81,7 @@ namespace WordPressNet
                 this.SentBytes += webRequest.ContentLength;
                 using (var webResponse = webRequest.GetResponse())
                 {
-                    this.ReceivedBytes += webResponse.ContentLength;
+                    this.ReceivedBytes += System.Math.Max(webResponse.ContentLength, 0);
                     result = (int)this.ParseResponse("wp.editPage", System.Xml.Linq.XDocument.Load(new System.Xml.XmlTextReader(webResponse.GetResponseStream()))) == 1;
                 }
             }
@@ -162,7 +162,7 @@ namespace WordPressNet
                 var xmlDocument = System.Xml.Linq.XDocument.Load(path);
                 if (xmlDocument.Root.Name == "wordpressPage" && xmlDocument.Root.Attribute("plugin").Value == "WordPressPlugin" && new System.Version(xmlDocument.Root.Attribute("version").Value) <= new System.Version("1.0.0.0"))
                 {
-                    var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new ArticleBinder() };
                     using (var stream = new System.IO.MemoryStream(System.Convert.FromBase64String(xmlDocument.Root.Element("data").Value)))
                     {
                         var value = (PluginBase.Article)formatter.Deserialize(stream);
@@ -253,7 +253,7 @@ namespace WordPressNet
 
                                 if (customFieldName.Element("name").Value == "key")
                                 {
-                                    id = customFieldName.Element("value").Value;
+                                    name = customFieldName.Element("value").Value;
                                 }
 
                                 if (customFieldName.Element("name").Value == "value")
@@ -262,7 +262,7 @@ namespace WordPressNet
                                 }
                             }
 
-                            customFieldList.Add(new PluginBase.CustomField(name, id, data));
+                            customFieldList.Add(new PluginBase.CustomField(id, name, data));
                         }
                     }
                 }
@@ -333,7 +333,7 @@ namespace WordPressNet
                 var webRequest = GetPrototype(this.BlogAddress);
                 var dateCreated = (System.DateTime)newPostContent["dateCreated"];
                 var timeCreated = (System.DateTime)newPostContent["timeCreated"];
-                var utcOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(System.DateTime.Now);
+                var utcOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(dateCreated.Date + timeCreated.TimeOfDay);
                 var utcTime = new System.DateTime(dateCreated.Year, dateCreated.Month, dateCreated.Day, timeCreated.Hour, timeCreated.Minute, 0).Subtract(utcOffset);
                 var isoTimestamp = Support.DateTimeToIso8601(utcTime);
 
@@ -389,7 +389,7 @@ namespace WordPressNet
                 this.SentBytes += webRequest.ContentLength;
                 using (var webResponse = webRequest.GetResponse())
                 {
-                    this.ReceivedBytes += webResponse.ContentLength;
+                    this.ReceivedBytes += System.Math.Max(webResponse.ContentLength, 0);
                     result = int.Parse(this.ParseResponse("metaWeblog.editPost", System.Xml.Linq.XDocument.Load(new System.Xml.XmlTextReader(webResponse.GetResponseStream()))).ToString()) == 1;
                 }
             }

@@ -38,9 +38,10 @@ namespace WordPressNet
                                               new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))),
                                               new XElement("param", new XElement("value", new XElement("int", 1))))));
 
-                XmlTextWriter xmlWriter = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false));
-                xDocument.Save(xmlWriter);
-                xmlWriter.Close();
+                using (XmlTextWriter xmlWriter = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
+                {
+                    xDocument.Save(xmlWriter);
+                }
 
                 SentBytes += (Int64)request.ContentLength;
 
@@ -85,8 +86,8 @@ namespace WordPressNet
                 var request = GetPrototype(BlogAddress);
                 var userDateCreated = (DateTime)postToCreate["dateCreated"];
                 var userTimeCreated = (DateTime)postToCreate["timeCreated"];
-                var offset = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now);
                 var dateCreated = new DateTime(userDateCreated.Year, userDateCreated.Month, userDateCreated.Day, userTimeCreated.Hour, userTimeCreated.Minute, 0);
+                var offset = TimeZone.CurrentTimeZone.GetUtcOffset(dateCreated);
                 var dateCreatedString = Support.DateTimeToIso8601(dateCreated.Subtract(offset));
                 var allowComments = 0;
                 if ((bool)postToCreate["mt_allow_comments"])
@@ -205,7 +206,7 @@ namespace WordPressNet
                     var xmlResponse = XDocument.Load(new XmlTextReader(response.GetResponseStream()));
                     var posts = (Collection<Article>)ParseResponse("metaWeblog.getRecentPosts", xmlResponse);
 
-                    ReceivedBytes += (Int64)response.ContentLength;
+                    ReceivedBytes += Math.Max((Int64)response.ContentLength, 0);
 
                     return posts;
                 }
@@ -282,7 +283,7 @@ namespace WordPressNet
                     && xDocument.Root.Attribute("plugin").Value == "WordPressPlugin"
                     && new Version(xDocument.Root.Attribute("version").Value) <= new Version("1.0.0.0"))
                 {
-                    var formatter = new BinaryFormatter();
+                    var formatter = new BinaryFormatter { Binder = new ArticleBinder() };
                     using (var memStream = new MemoryStream(Convert.FromBase64String(xDocument.Root.Element("data").Value)))
                     {
                         var post = (Article)formatter.Deserialize(memStream);

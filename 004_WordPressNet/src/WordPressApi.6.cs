@@ -528,7 +528,7 @@ namespace WordPressNet
                 new FormComponent(ControlType.Label, "title", string.Empty, "Title"),
                 new FormComponent(ControlType.Label, "author_display_name", string.Empty, "Author"),
                 new FormComponent(ControlType.Label, "slug", string.Empty, "Slug"),
-                new FormComponent(ControlType.Label, "created", string.Empty, "Date"),
+                new FormComponent(ControlType.Label, "date", string.Empty, "Date"),
                 new FormComponent(ControlType.Label, "time", string.Empty, "Time"),
                 new FormComponent(ControlType.CheckBox, "password", false, "Password protected"),
                 new FormComponent(ControlType.Label, "keywords", string.Empty, "Tags"),

@@ -247,11 +247,11 @@ namespace WordPressNet
                     document.Save(writer);
                 }
 
-                // The response is opened only so the call completes and any HTTP failure surfaces
-                // as a WebException; its body is never read, so a fault returned by the server
-                // goes unreported here.
+                // The reply is parsed only so that a fault returned by the server is reported; an
+                // HTTP failure surfaces as a WebException.
                 using (var webResponse = prototype.GetResponse())
                 {
+                    ParseResponse("wp.newCategory", XDocument.Load(new XmlTextReader(webResponse.GetResponseStream()) { DtdProcessing = DtdProcessing.Ignore }));
                 }
             }
             // Internet connectivity failures

@@ -64,11 +64,11 @@ namespace WordPressNet
                     doc.Save(writer);
                 }
                 // Running totals for traffic statistics. ContentLength can be -1 when the length
-                // is not known, which would lower the totals.
+                // is not known, which would lower the sent total; a received -1 counts as 0.
                 this.SentBytes += request.ContentLength;
                 using (WebResponse response = request.GetResponse())
                 {
-                    this.ReceivedBytes += response.ContentLength;
+                    this.ReceivedBytes += Math.Max(response.ContentLength, 0);
                     // DtdProcessing.Ignore lets a response carrying a DOCTYPE load without a DTD
                     // being processed. The cast assumes ParseResponse returns a
                     // Collection<Comment> for "wp.getComments".
@@ -135,7 +135,7 @@ namespace WordPressNet
                 this.SentBytes += request.ContentLength;
                 using (WebResponse response = request.GetResponse())
                 {
-                    this.ReceivedBytes += response.ContentLength;
+                    this.ReceivedBytes += Math.Max(response.ContentLength, 0);
                     // The server reports success as the integer 1; any other value returns false.
                     return (int)this.ParseResponse("wp.deleteComment", XDocument.Load(new XmlTextReader(response.GetResponseStream()) { DtdProcessing = DtdProcessing.Ignore })) == 1 ? true : false;
                 }
@@ -407,7 +407,7 @@ namespace WordPressNet
                 this.SentBytes += request.ContentLength;
                 using (WebResponse response = request.GetResponse())
                 {
-                    this.ReceivedBytes += response.ContentLength;
+                    this.ReceivedBytes += Math.Max(response.ContentLength, 0);
                     Collection<Comment> comments = (Collection<Comment>)this.ParseResponse("wp.getComments", XDocument.Load(new XmlTextReader(response.GetResponseStream()) { DtdProcessing = DtdProcessing.Ignore }));
                     Queue<Comment> commentsQueue = new Queue<Comment>();
                     List<Comment> commentsList = new List<Comment>();

@@ -65,7 +65,10 @@ namespace WordPressNet
                         bitmap = new Bitmap(ms);
                     }
                 }
-                return new Size(bitmap.Width, bitmap.Height);
+                using (bitmap)
+                {
+                    return new Size(bitmap.Width, bitmap.Height);
+                }
             }
             catch
             {
@@ -177,8 +180,8 @@ namespace WordPressNet
         }
 
         /// <summary>
-        /// The dialog closes with DialogResult true even when URL validation or building failed, so
-        /// Response may be empty.
+        /// From a URL, the dialog stays open until a tag is built, so an invalid address or image
+        /// can be corrected; an upload closes it with DialogResult true even if Response is empty.
         /// </summary>
         private void btnInsert_Click(object sender, RoutedEventArgs e)
         {
@@ -188,6 +191,8 @@ namespace WordPressNet
                 {
                     ConstructReponseFromURL();
                 }
+                if (string.IsNullOrEmpty(_response))
+                    return;
             }
             else
             {
@@ -369,8 +374,8 @@ namespace WordPressNet
                 return;
             }
             string _mimeType = string.Empty;
-            // The comparison is case-sensitive, so ".JPG" or ".bmp" leaves the MIME type empty.
-            switch (Path.GetExtension(_filename))
+            // Any case of the extensions the dialog offers, and gif, gives its MIME type.
+            switch (Path.GetExtension(_filename).ToLowerInvariant())
             {
                 case ".jpg":
                     _mimeType = "image/jpeg";
@@ -386,6 +391,10 @@ namespace WordPressNet
 
                 case ".png":
                     _mimeType = "image/png";
+                    break;
+
+                case ".bmp":
+                    _mimeType = "image/bmp";
                     break;
                 default:
                     break;
