@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -64,11 +65,11 @@ namespace ModularUIControls
 
         private void CloseDatePopup(object sender , RoutedEventArgs e)
         {
-            // Joined as "day.month.year", so 3, 4 and 2020 give "3.4.2020", which is parsed with
-            // the current culture's rules.
+            // Joined as "day.month.year", so 3, 4 and 2020 give "3.4.2020", which is parsed in
+            // that order whatever the current culture.
             String text = tbDateDay.Text + "." + tbDateMonth.Text + "." + tbDateYear.Text;
             DateTime val;
-            if (DateTime.TryParse(text , out val))
+            if (DateTime.TryParseExact(text, "d.M.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out val))
             {
                 lblValue.Content = val.ToShortDateString();
                 tbDateError.Visibility = Visibility.Hidden;
