@@ -30,9 +30,8 @@ namespace UniversalBlogManager
         {
             try
             {
-                // Opens the file by a relative path, so it is resolved against the current
-                // directory.
-                Process.Start("privacystatement.pdf");
+                // Opens the file beside the program, whatever the current directory.
+                Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "privacystatement.pdf"));
             }
             catch (Win32Exception)
             {
@@ -73,9 +72,8 @@ namespace UniversalBlogManager
 
             DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0);
             epoch = epoch.AddSeconds(secondsSince1970);
-            // Only whole hours of the UTC offset are added, so an offset such as +5:30 yields a
-            // time 30 minutes behind local time.
-            epoch = epoch.AddHours(TimeZone.CurrentTimeZone.GetUtcOffset(epoch).Hours);
+            // The whole UTC offset is added, minutes too, as for +5:30.
+            epoch = epoch.Add(TimeZone.CurrentTimeZone.GetUtcOffset(epoch));
 
             return epoch;
         }

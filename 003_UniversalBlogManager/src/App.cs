@@ -53,11 +53,10 @@ namespace UniversalBlogManager
                             global::UniversalBlogManager.Properties.Settings.Default.BlogProviders = string.Empty;
                             global::UniversalBlogManager.Properties.Settings.Default.Save();
 
-                            // Shutdown does not leave Main, so plugin loading and the window below
-                            // still run; with no saved accounts the window will ask for an
-                            // account.
+                            // Shutdown does not leave Main by itself, so Main returns here, before
+                            // plugin loading and the window.
                             Application.Current.Shutdown();
-                            break;
+                            return;
                         case "/plugindebugmode":
                             Globals.DebugMode = true;
                             break;
@@ -84,9 +83,9 @@ namespace UniversalBlogManager
                         debugInfo.ShowDialog();
                     }
 
-                    // Requests shutdown, but execution still goes on to create and run the main
-                    // window.
+                    // Requests shutdown and leaves Main without creating the main window.
                     Application.Current.Shutdown();
+                    return;
                 }
 
                 window = new MainWindow();
@@ -128,21 +127,25 @@ namespace UniversalBlogManager
             var wcf = new TELRITRASupportServiceSoapClient();
 
             // A reporting failure is swallowed so that error reporting never raises a second
-            // error.
+            // error; the channel is closed, or aborted after a failure.
             try
             {
                 wcf.ReportError(global::UniversalBlogManager.Properties.Settings.Default.AppIdentifier, ass.GetName().Version.ToString(), ex.Message, string.Empty);
+                wcf.Close();
             }
             catch (Exception)
-            { }
+            {
+                wcf.Abort();
+            }
         }
 
         /// <summary>
-        /// Assumes Application_Startup has already created the mutex.
+        /// The mutex exists only once Application_Startup has run.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            _mtx.Close();
+            if (_mtx != null)
+                _mtx.Close();
         }
 
         private void Application_Startup(object sender, StartupEventArgs e)

@@ -48,9 +48,9 @@ namespace UniversalBlogManager
                         tmpCtrl = new ModularUIControls.TextBlock();
                         break;
                     default:
-                        // An unknown control type ends form building at once; later components are
-                        // not added.
-                        return;
+                        // An unknown control type is skipped; later components, such as the
+                        // password, are still added and checked.
+                        continue;
                 }
                 tmpCtrl.Label = component.Label;
                 tmpCtrl.Value = component.Value;

@@ -210,11 +210,11 @@ Nanny Ogg, Wyrd Sisters, T. Pratchett",
         {
             try
             {
-                // The updater is run from a temp copy so it can replace files in the application
-                // folder while it runs.
+                // The updater beside the program is run from a temp copy so it can replace files in
+                // the application folder while it runs.
                 string temp = Path.GetTempPath();
-                File.Copy(@"updater.exe", temp + @"updater.exe", true);
-                File.Copy(@"updater.exe.config", temp + @"updater.exe.config", true);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"updater.exe"), temp + @"updater.exe", true);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"updater.exe.config"), temp + @"updater.exe.config", true);
                 temp += @"updater.exe";
 
                 ProcessStartInfo si = new ProcessStartInfo(temp);
@@ -247,9 +247,8 @@ Nanny Ogg, Wyrd Sisters, T. Pratchett",
         {
             try
             {
-                // Opens the PDF with the shell's associated viewer; the path is relative to the
-                // current directory.
-                Process.Start("manual.pdf");
+                // Opens the PDF beside the program with the shell's associated viewer.
+                Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "manual.pdf"));
             }
             catch (Win32Exception)
             {

@@ -139,9 +139,10 @@ namespace UniversalBlogManager
 			{
 				var blogPage = (Article)sender;
 
-				// The previous item is deselected first so that only one item stays selected.
-				if (this._selectedIndex != -1) this._controls[this._selectedIndex].IsSelected = false;
+				// The previous item is deselected first so that only one item stays selected; its
+				// index is kept before that resets it, and the item selected again stays selected.
 				var oldSelectedPageIndex = this._selectedIndex;
+				if (oldSelectedPageIndex != -1 && oldSelectedPageIndex != this._pages.IndexOf(blogPage)) this._controls[oldSelectedPageIndex].IsSelected = false;
 				// IndexOf matches the first equal Article, so duplicate pages all resolve to the
 				// first index.
 				this._selectedIndex = this._pages.IndexOf(blogPage);

@@ -164,10 +164,11 @@ namespace UniversalBlogManager
                 // PostItem raises Select with the article as sender, hence this cast.
                 PluginBase.Article p = (PluginBase.Article)sender;
                 // Deselecting the old item re-enters this handler with State false and sets the
-                // index to -1 before the new index is stored.
-                if (_selectedIndex != -1)
-                   _controls[_selectedIndex].IsSelected = false;
+                // index to -1 before the new index is stored, so the old index is kept first; the
+                // item being selected again is not deselected.
                 int oldValue = _selectedIndex;
+                if (oldValue != -1 && oldValue != _posts.IndexOf(p))
+                   _controls[oldValue].IsSelected = false;
                 _selectedIndex = _posts.IndexOf(p);
                 // Throws if no SelectedIndexChanged handler is attached.
                 OnSelectedIndexChanged(p, oldValue, _selectedIndex);

@@ -552,7 +552,7 @@ namespace UniversalBlogManager
                     text = text.Replace("</LI>", "</li>");
                     // MSHTML resolves in-page anchors to "about:blank#name". This turns them back
                     // into "#name" links.
-                    text = Regex.Replace(text, @"<A([\s]+(?<data>.*?))? href=""about:blank#(?<anchor>.*?)""",
+                    text = Regex.Replace(text, @"<A(?<data>[\s]+.*?)? href=""about:blank#(?<anchor>.*?)""",
                                          "<A${data} href=\"#${anchor}\"");
 
                     // Each plugin field becomes an entry keyed by its Key. Two controls with the

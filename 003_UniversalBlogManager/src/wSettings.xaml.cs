@@ -101,12 +101,7 @@ namespace UniversalBlogManager
                     return;
                 }
             }
-            else
-            {
-                // Cancelling the dialog leaves protection off and the change button disabled.
-                this.chkMasterPass.IsChecked = false;
-                this.btnChangeMP.IsEnabled = false;
-            }
+            // Cancelling the dialog changes nothing: protection and its password stay as they were.
         }
 
         private void chkMasterPass_Checked(object sender, RoutedEventArgs e)
