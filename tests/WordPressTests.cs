@@ -122,6 +122,13 @@ namespace Tests
             Assert.True(pages.DeletePage(edited));
             Assert.True(pages.DeletePage(pages.GetPages().Single(p => p.Title == parent.Title)));
             Assert.DoesNotContain(pages.GetPages(), p => p.Title == child.Title);
+
+            // Every page is listed, not only the ten that the server sends by default.
+            var many = Enumerable.Range(0, 11).Select(i => NewPage(Unique("Page"), "None")).ToList();
+            many.ForEach(pages.CreatePage);
+            var titles = pages.GetPages().Select(p => p.Title).ToList();
+            many.ForEach(p => pages.DeletePage(p));
+            Assert.Subset(new HashSet<string>(titles), new HashSet<string>(many.Select(p => p.Title)));
         }
 
         [Fact]

@@ -152,8 +152,9 @@ namespace WordPressNet
 		#endregion
 		#region IPages Members
 		/// <summary>
-		/// Lists all pages of _blogId. Network failures map to the friendly message, and anything
-		/// else, including a cast failure on the parsed result, maps to InternalException.
+		/// Lists all pages of _blogId: the count -1 asks for every page, where the server would
+		/// send 10. Network failures map to the friendly message, and anything else, including a cast
+		/// failure on the parsed result, maps to InternalException.
 		/// </summary>
 		public Collection<Article> GetPages()
 		{
@@ -170,7 +171,8 @@ namespace WordPressNet
 								 new XElement("params",
 											  new XElement("param", new XElement("value", new XElement("int", _blogId.ToString()))),
 											  new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))),
-											  new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))))));
+											  new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))),
+											  new XElement("param", new XElement("value", new XElement("int", -1))))));
 
 				using (XmlTextWriter writer = new XmlTextWriter(prototype.GetRequestStream(), new UTF8Encoding(false)))
 				{
