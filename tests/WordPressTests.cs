@@ -223,6 +223,11 @@ namespace Tests
             values["blog_title"] = title;
             options.SetOptions(values);
             Assert.Equal(title, options.GetOptions().Single(c => c.Key == "blog_title").Value);
+
+            // The author that tests/blog.sh adds may not change options, and is told so.
+            var data = TestBlog.LogOnData("author-pass");
+            data["username"] = "author";
+            Assert.Throws<InternalException>(() => ((IOptions)new WordPressApi().LogOn(data)).SetOptions(values));
         }
 
         [Fact]

@@ -37,6 +37,7 @@ define('WP_INSTALLING', true);
 require '/usr/share/wordpress/wp-load.php';
 require_once ABSPATH . 'wp-admin/includes/upgrade.php';
 if (!is_blog_installed()) wp_install('Test blog', 'admin', 'admin@example.com', true, '', 'admin-pass');
+if (!username_exists('author')) wp_insert_user(array('user_login' => 'author', 'user_pass' => 'author-pass', 'role' => 'author'));
 "
 
 if ! curl -s -o /dev/null "$URL/xmlrpc.php"; then

@@ -59,9 +59,13 @@ namespace WordPressNet
 					xmlPayload.Save(writer);
 				}
 
-				// The response is never read. Getting it is what sends the request and surfaces
-				// HTTP or transport errors as WebException, and disposing it frees the connection.
-				using(prototype.GetResponse()) {}
+				// The response is read only so that a fault returned by the server is reported.
+				// Getting it is what sends the request and surfaces HTTP or transport errors as
+				// WebException, and disposing it frees the connection.
+				using(WebResponse response = prototype.GetResponse())
+				{
+					ParseResponse("wp.setOptions", XDocument.Load(new XmlTextReader(response.GetResponseStream())));
+				}
 			}
 			catch (WebException)
 			{
