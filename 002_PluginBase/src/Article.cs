@@ -49,7 +49,8 @@ namespace PluginBase
             }
         }
         /// <summary>
-        /// Restores what GetObjectData wrote, the link included.
+        /// Restores what GetObjectData wrote, the link included; data written without a link, as
+        /// files saved before it was kept, gives a null Link.
         /// </summary>
         protected Article(SerializationInfo info, StreamingContext context)
         {
@@ -59,7 +60,9 @@ namespace PluginBase
             _title = (string)info.GetValue("title", typeof(string));
             _body = (string)info.GetValue("text", typeof(string));
             _values = (Dictionary<string, object>)info.GetValue("values", typeof(Dictionary<string, object>));
-            _link = info.GetString("link");
+            foreach (SerializationEntry entry in info)
+                if (entry.Name == "link")
+                    _link = (string)entry.Value;
         }
 
         #endregion
