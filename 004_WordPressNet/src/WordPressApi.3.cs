@@ -157,8 +157,8 @@ namespace WordPressNet
 		#region IPages Members
 		/// <summary>
 		/// Lists all pages of _blogId: the count -1 asks for every page, where the server would
-		/// send 10. Network failures map to the friendly message, and anything else, including a cast
-		/// failure on the parsed result, maps to InternalException.
+		/// send 10. Network failures map to the friendly message, and anything else, including a
+		/// cast failure on the parsed result, maps to InternalException.
 		/// </summary>
 		public Collection<Article> GetPages()
 		{

@@ -30,8 +30,9 @@ namespace WordPressNet
                 var webRequest = GetPrototype(this.BlogAddress);
                 var dateCreated = (System.DateTime)newPageContent["dateCreated"];
                 var timeCreated = (System.DateTime)newPageContent["timeCreated"];
-                var utcOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(dateCreated.Date + timeCreated.TimeOfDay);
-                var utcTime = new System.DateTime(dateCreated.Year, dateCreated.Month, dateCreated.Day, timeCreated.Hour, timeCreated.Minute, 0).Subtract(utcOffset);
+                var localTime = new System.DateTime(dateCreated.Year, dateCreated.Month, dateCreated.Day, timeCreated.Hour, timeCreated.Minute, 0);
+                var utcOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(localTime);
+                var utcTime = localTime.Subtract(utcOffset);
                 var isoTimestamp = Support.DateTimeToIso8601(utcTime);
                 string status;
                 switch (newPageContent["page_status"] as string)
@@ -333,8 +334,9 @@ namespace WordPressNet
                 var webRequest = GetPrototype(this.BlogAddress);
                 var dateCreated = (System.DateTime)newPostContent["dateCreated"];
                 var timeCreated = (System.DateTime)newPostContent["timeCreated"];
-                var utcOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(dateCreated.Date + timeCreated.TimeOfDay);
-                var utcTime = new System.DateTime(dateCreated.Year, dateCreated.Month, dateCreated.Day, timeCreated.Hour, timeCreated.Minute, 0).Subtract(utcOffset);
+                var localTime = new System.DateTime(dateCreated.Year, dateCreated.Month, dateCreated.Day, timeCreated.Hour, timeCreated.Minute, 0);
+                var utcOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(localTime);
+                var utcTime = localTime.Subtract(utcOffset);
                 var isoTimestamp = Support.DateTimeToIso8601(utcTime);
 
                 string status;
