@@ -22,7 +22,7 @@ namespace PluginBase
         /// Replies start empty for every instance, including the empty comment, so callers can
         /// always add to them.
         /// </summary>
-        private readonly Collection<Comment> _comments = new Collection<Comment>();
+        private readonly Collection<Comment> _replies = new Collection<Comment>();
 
         #region Properties
 
@@ -46,7 +46,7 @@ namespace PluginBase
         {
             get
             {
-               return _comments;
+               return _replies;
             }
         }
 
