@@ -1,8 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Linq;
+using PluginBase;
 
 namespace WordPressNet
 {
-    public sealed partial class WordPressApi : PluginBase.IPosts, PluginBase.IPages, PluginBase.IProvider, System.IDisposable, PluginBase.ICategories, PluginBase.ITags, PluginBase.IStats, PluginBase.IOptions, PluginBase.IArticleEmbeds, PluginBase.ITotalComments, PluginBase.IComments, PluginBase.ICredentialsVerification, PluginBase.IBlogMedia
+    public sealed partial class WordPressApi : IPosts, IPages, IProvider, IDisposable, ICategories, ITags, IStats, IOptions, IArticleEmbeds, ITotalComments, IComments, ICredentialsVerification, IBlogMedia
     {
         /// <summary>
         /// Edits an already existing page
@@ -10,28 +25,28 @@ namespace WordPressNet
         /// <param name="original">The <see cref="Article"/> containing the original page content</param>
         /// <param name="newPageContent">The new <see cref="Article"/> that will replace the original</param>
         /// <returns>True if the editing was successful, false otherwise</returns>
-        public bool EditPage(PluginBase.Article original, PluginBase.Article newPageContent)
+        public bool EditPage(Article original, Article newPageContent)
         {
             if (original == null)
             {
-                throw new PluginBase.InternalException(new PluginBase.PluginInfo(this), "original is not specified");
+                throw new InternalException(new PluginInfo(this), "original is not specified");
             }
 
             if (newPageContent == null)
             {
-                throw new PluginBase.InternalException(new PluginBase.PluginInfo(this), "newPageContent is not specified");
+                throw new InternalException(new PluginInfo(this), "newPageContent is not specified");
             }
 
-            var currentCursor = System.Windows.Forms.Cursor.Current;
-            System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+            var currentCursor = Cursor.Current;
+            Cursor.Current = Cursors.WaitCursor;
             bool result;
             try
             {
                 var webRequest = GetPrototype(this.BlogAddress);
-                var dateCreated = (System.DateTime)newPageContent["dateCreated"];
-                var timeCreated = (System.DateTime)newPageContent["timeCreated"];
-                var localTime = new System.DateTime(dateCreated.Year, dateCreated.Month, dateCreated.Day, timeCreated.Hour, timeCreated.Minute, 0);
-                var utcOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(localTime);
+                var dateCreated = (DateTime)newPageContent["dateCreated"];
+                var timeCreated = (DateTime)newPageContent["timeCreated"];
+                var localTime = new DateTime(dateCreated.Year, dateCreated.Month, dateCreated.Day, timeCreated.Hour, timeCreated.Minute, 0);
+                var utcOffset = TimeZone.CurrentTimeZone.GetUtcOffset(localTime);
                 var utcTime = localTime.Subtract(utcOffset);
                 var isoTimestamp = Support.DateTimeToIso8601(utcTime);
                 string status;
@@ -68,13 +83,13 @@ namespace WordPressNet
                 var pageTitle = this.GetPages();
                 var parentId = pageTitle.Where(item => newPageContent["wp_page_parent_title"].ToString() == item.Title).Select(item => item["page_id"] as string).FirstOrDefault();
 
-                var morePattern = new System.Text.RegularExpressions.Regex("&lt;!--more--&gt;");
+                var morePattern = new Regex("&lt;!--more--&gt;");
                 var descriptionChecked = morePattern.Replace(newPageContent.Body, "<!--more-->");
 
-                var xmlRequest = new System.Xml.Linq.XElement("struct", new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "description"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", descriptionChecked))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "title"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", newPageContent.Title))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "dateCreated"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("dateTime.iso8601", isoTimestamp))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "mt_allow_comments"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("int", comments))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "mt_allow_pings"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("int", pings))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "mt_excerpt"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", newPageContent["excerpt"]))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "wp_page_parent_id"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("int", parentId))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "wp_page_order"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("int", newPageContent["wp_page_order"]))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "wp_password"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", newPageContent["wp_password"]))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "wp_slug"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", newPageContent["wp_slug"]))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "page_status"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", status))));
+                var xmlRequest = new XElement("struct", new XElement("member", new XElement("name", "description"), new XElement("value", new XElement("string", descriptionChecked))), new XElement("member", new XElement("name", "title"), new XElement("value", new XElement("string", newPageContent.Title))), new XElement("member", new XElement("name", "dateCreated"), new XElement("value", new XElement("dateTime.iso8601", isoTimestamp))), new XElement("member", new XElement("name", "mt_allow_comments"), new XElement("value", new XElement("int", comments))), new XElement("member", new XElement("name", "mt_allow_pings"), new XElement("value", new XElement("int", pings))), new XElement("member", new XElement("name", "mt_excerpt"), new XElement("value", new XElement("string", newPageContent["excerpt"]))), new XElement("member", new XElement("name", "wp_page_parent_id"), new XElement("value", new XElement("int", parentId))), new XElement("member", new XElement("name", "wp_page_order"), new XElement("value", new XElement("int", newPageContent["wp_page_order"]))), new XElement("member", new XElement("name", "wp_password"), new XElement("value", new XElement("string", newPageContent["wp_password"]))), new XElement("member", new XElement("name", "wp_slug"), new XElement("value", new XElement("string", newPageContent["wp_slug"]))), new XElement("member", new XElement("name", "page_status"), new XElement("value", new XElement("string", status))));
 
-                var xmlDoc = new System.Xml.Linq.XDocument(new System.Xml.Linq.XElement("methodCall", new System.Xml.Linq.XElement("methodName", "wp.editPage"), new System.Xml.Linq.XElement("params", new System.Xml.Linq.XElement("param", new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("int", this._blogId))), new System.Xml.Linq.XElement("param", new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", original["page_id"]))), new System.Xml.Linq.XElement("param", new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", Decrypt(this._username)))), new System.Xml.Linq.XElement("param", new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", Decrypt(this._password)))), new System.Xml.Linq.XElement("param", new System.Xml.Linq.XElement("value", xmlRequest)))));
-                using (var xmlWriter = new System.Xml.XmlTextWriter(webRequest.GetRequestStream(), new System.Text.UTF8Encoding(false)))
+                var xmlDoc = new XDocument(new XElement("methodCall", new XElement("methodName", "wp.editPage"), new XElement("params", new XElement("param", new XElement("value", new XElement("int", this._blogId))), new XElement("param", new XElement("value", new XElement("string", original["page_id"]))), new XElement("param", new XElement("value", new XElement("string", Decrypt(this._username)))), new XElement("param", new XElement("value", new XElement("string", Decrypt(this._password)))), new XElement("param", new XElement("value", xmlRequest)))));
+                using (var xmlWriter = new XmlTextWriter(webRequest.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xmlDoc.Save(xmlWriter);
                 }
@@ -82,35 +97,35 @@ namespace WordPressNet
                 this.SentBytes += webRequest.ContentLength;
                 using (var webResponse = webRequest.GetResponse())
                 {
-                    this.ReceivedBytes += System.Math.Max(webResponse.ContentLength, 0);
-                    result = (int)this.ParseResponse("wp.editPage", System.Xml.Linq.XDocument.Load(new System.Xml.XmlTextReader(webResponse.GetResponseStream()))) == 1;
+                    this.ReceivedBytes += Math.Max(webResponse.ContentLength, 0);
+                    result = (int)this.ParseResponse("wp.editPage", XDocument.Load(new XmlTextReader(webResponse.GetResponseStream()))) == 1;
                 }
             }
-            catch (System.Net.WebException)
+            catch (WebException)
             {
-                throw new PluginBase.UserFriendlyException(new PluginBase.PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
+                throw new UserFriendlyException(new PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
             }
-            catch (System.Net.Sockets.SocketException)
+            catch (SocketException)
             {
-                throw new PluginBase.UserFriendlyException(new PluginBase.PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
+                throw new UserFriendlyException(new PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
             }
-            catch (System.IO.IOException)
+            catch (IOException)
             {
-                throw new PluginBase.UserFriendlyException(new PluginBase.PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
+                throw new UserFriendlyException(new PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                throw new PluginBase.InternalException(new PluginBase.PluginInfo(this), ex.Message);
+                throw new InternalException(new PluginInfo(this), ex.Message);
             }
             finally
             {
-                System.Windows.Forms.Cursor.Current = currentCursor;
+                Cursor.Current = currentCursor;
             }
 
             return result;
         }
 
-        public bool PageExistsAtProvider(PluginBase.Article page)
+        public bool PageExistsAtProvider(Article page)
         {
             return page.Metadata.ContainsKey("page_id");
         }
@@ -120,34 +135,34 @@ namespace WordPressNet
         /// </summary>
         /// <param name="page">The <see cref="Article"/> that will be serialized</param>
         /// <param name="path">The path to where the file will be saved</param>
-        public void SavePage(PluginBase.Article page, string path)
+        public void SavePage(Article page, string path)
         {
             try
             {
-                var xmlDocument = new System.Xml.Linq.XDocument();
-                var xmlRoot = new System.Xml.Linq.XElement("wordpressPage", new System.Xml.Linq.XAttribute("version", "1.0.0.0"), new System.Xml.Linq.XAttribute("plugin", "WordPressPlugin"), new System.Xml.Linq.XAttribute("blogAddress", this.BlogAddress ?? string.Empty));
+                var xmlDocument = new XDocument();
+                var xmlRoot = new XElement("wordpressPage", new XAttribute("version", "1.0.0.0"), new XAttribute("plugin", "WordPressPlugin"), new XAttribute("blogAddress", this.BlogAddress ?? string.Empty));
 
-                var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                using (var stream = new System.IO.MemoryStream())
+                var formatter = new BinaryFormatter();
+                using (var stream = new MemoryStream())
                 {
                     formatter.Serialize(stream, page);
-                    xmlRoot.Add(new System.Xml.Linq.XElement("data", System.Convert.ToBase64String(stream.ToArray())));
+                    xmlRoot.Add(new XElement("data", Convert.ToBase64String(stream.ToArray())));
                 }
 
                 xmlDocument.Add(xmlRoot);
                 xmlDocument.Save(path);
             }
-            catch (System.Runtime.Serialization.SerializationException serializationException)
+            catch (SerializationException serializationException)
             {
-                throw new PluginBase.InternalException(new PluginBase.PluginInfo(this), serializationException.Message);
+                throw new InternalException(new PluginInfo(this), serializationException.Message);
             }
-            catch (System.IO.IOException)
+            catch (IOException)
             {
-                throw new PluginBase.UserFriendlyException(new PluginBase.PluginInfo(this), "Unable to write to the specified file. Post was not saved.");
+                throw new UserFriendlyException(new PluginInfo(this), "Unable to write to the specified file. Post was not saved.");
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                throw new PluginBase.InternalException(new PluginBase.PluginInfo(this), ex.Message);
+                throw new InternalException(new PluginInfo(this), ex.Message);
             }
         }
 
@@ -156,17 +171,17 @@ namespace WordPressNet
         /// </summary>
         /// <param name="path">The path to where the file is stored</param>
         /// <returns>A strongly typed <see cref="Article"/></returns>
-        public PluginBase.Article LoadPage(string path)
+        public Article LoadPage(string path)
         {
             try
             {
-                var xmlDocument = System.Xml.Linq.XDocument.Load(path);
-                if (xmlDocument.Root.Name == "wordpressPage" && xmlDocument.Root.Attribute("plugin").Value == "WordPressPlugin" && new System.Version(xmlDocument.Root.Attribute("version").Value) <= new System.Version("1.0.0.0"))
+                var xmlDocument = XDocument.Load(path);
+                if (xmlDocument.Root.Name == "wordpressPage" && xmlDocument.Root.Attribute("plugin").Value == "WordPressPlugin" && new Version(xmlDocument.Root.Attribute("version").Value) <= new Version("1.0.0.0"))
                 {
-                    var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new ArticleBinder() };
-                    using (var stream = new System.IO.MemoryStream(System.Convert.FromBase64String(xmlDocument.Root.Element("data").Value)))
+                    var formatter = new BinaryFormatter { Binder = new ArticleBinder() };
+                    using (var stream = new MemoryStream(Convert.FromBase64String(xmlDocument.Root.Element("data").Value)))
                     {
-                        var value = (PluginBase.Article)formatter.Deserialize(stream);
+                        var value = (Article)formatter.Deserialize(stream);
                         if ((string)xmlDocument.Root.Attribute("blogAddress") != this.BlogAddress && value.Metadata.ContainsKey("page_id"))
                         {
                             value.Metadata.Remove("page_id");
@@ -176,30 +191,30 @@ namespace WordPressNet
                     }
                 }
 
-                throw new PluginBase.UserFriendlyException(new PluginBase.PluginInfo(this), "The file does not contain a valid blog post.");
+                throw new UserFriendlyException(new PluginInfo(this), "The file does not contain a valid blog post.");
             }
-            catch (System.Runtime.Serialization.SerializationException serializationException)
+            catch (SerializationException serializationException)
             {
-                throw new PluginBase.InternalException(new PluginBase.PluginInfo(this), serializationException.Message);
+                throw new InternalException(new PluginInfo(this), serializationException.Message);
             }
-            catch (PluginBase.UserFriendlyException)
+            catch (UserFriendlyException)
             {
                 throw;
             }
-            catch (System.IO.IOException)
+            catch (IOException)
             {
-                throw new PluginBase.UserFriendlyException(new PluginBase.PluginInfo(this), "Unable to write to the specified file. Post was not saved.");
+                throw new UserFriendlyException(new PluginInfo(this), "Unable to write to the specified file. Post was not saved.");
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                throw new PluginBase.InternalException(new PluginBase.PluginInfo(this), ex.Message);
+                throw new InternalException(new PluginInfo(this), ex.Message);
             }
         }
 
-        private static System.Collections.ObjectModel.Collection<string> ParseGetPageTemplates(System.Xml.Linq.XDocument xmlResponse)
+        private static Collection<string> ParseGetPageTemplates(XDocument xmlResponse)
         {
             var memberList = xmlResponse.Root.Element("params").Element("param").Element("value").Element("struct").Elements("member");
-            var result = new System.Collections.ObjectModel.Collection<string>();
+            var result = new Collection<string>();
             foreach (var member in memberList)
             {
                 result.Add(member.Element("value").Value);
@@ -208,14 +223,14 @@ namespace WordPressNet
             return result;
         }
 
-        private PluginBase.Article ParsePage(System.Xml.Linq.XDocument xmlResponse)
+        private Article ParsePage(XDocument xmlResponse)
         {
             try
             {
-                var catList = new System.Collections.ObjectModel.Collection<string>();
+                var catList = new Collection<string>();
                 var memberList = xmlResponse.Root.Elements("member");
-                var metadata = new System.Collections.Generic.Dictionary<string, object>();
-                var customFieldList = new System.Collections.ObjectModel.Collection<PluginBase.CustomField>();
+                var metadata = new Dictionary<string, object>();
+                var customFieldList = new Collection<CustomField>();
                 foreach (var member in memberList)
                 {
                     if (member.Element("name").Value != "custom_fields" && member.Element("name").Value != "categories")
@@ -263,7 +278,7 @@ namespace WordPressNet
                                 }
                             }
 
-                            customFieldList.Add(new PluginBase.CustomField(id, name, data));
+                            customFieldList.Add(new CustomField(id, name, data));
                         }
                     }
                 }
@@ -285,29 +300,29 @@ namespace WordPressNet
                 //Include post "more" content if available
                 var description = (metadata["description"] as string) + (metadata["text_more"] as string);
                 var link = metadata["permaLink"] as string;
-                metadata["description"] = PluginBase.Support.StripTags(System.Web.HttpUtility.HtmlDecode(metadata["description"] as string));
+                metadata["description"] = PluginBase.Support.StripTags(HttpUtility.HtmlDecode(metadata["description"] as string));
                 
                 metadata.Remove("text_more");
                 metadata.Remove("permaLink");
                 
                 metadata["mt_allow_comments"] = metadata["mt_allow_comments"] as string == "1" ? true : false;
                 metadata["mt_allow_pings"] = metadata["mt_allow_pings"] as string == "1" ? true : false;
-                var article = new PluginBase.Article(title, description, link, metadata);
+                var article = new Article(title, description, link, metadata);
                 return article;
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                throw new PluginBase.InternalException(new PluginBase.PluginInfo(this), ex.Message);
+                throw new InternalException(new PluginInfo(this), ex.Message);
             }
         }
 
-        private System.Collections.ObjectModel.Collection<PluginBase.Article> ParseGetPages(System.Xml.Linq.XDocument xmlResponse)
+        private Collection<Article> ParseGetPages(XDocument xmlResponse)
         {
             var memberList = xmlResponse.Root.Element("params").Element("param").Element("value").Element("array").Element("data").Elements("value");
-            var articleList = new System.Collections.ObjectModel.Collection<PluginBase.Article>();
+            var articleList = new Collection<Article>();
             foreach (var member in memberList)
             {
-                articleList.Add(this.ParsePage(System.Xml.Linq.XDocument.Parse(member.Element("struct").ToString(System.Xml.Linq.SaveOptions.DisableFormatting))));
+                articleList.Add(this.ParsePage(XDocument.Parse(member.Element("struct").ToString(SaveOptions.DisableFormatting))));
             }
 
             return articleList;
@@ -319,23 +334,23 @@ namespace WordPressNet
         /// <param name="original">The <see cref="Article"/> containing the post that will be edited</param>
         /// <param name="newPostContent">The new <see cref="Article"/> that will replace the original</param>
         /// <returns>True if the editing was successful, false otherwise</returns>
-        public bool EditPost(PluginBase.Article original, PluginBase.Article newPostContent)
+        public bool EditPost(Article original, Article newPostContent)
         {
             if (newPostContent == null)
             {
-                throw new System.ArgumentNullException("newPostContent");
+                throw new ArgumentNullException("newPostContent");
             }
 
-            var currentCursor = System.Windows.Forms.Cursor.Current;
-            System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+            var currentCursor = Cursor.Current;
+            Cursor.Current = Cursors.WaitCursor;
             bool result;
             try
             {
                 var webRequest = GetPrototype(this.BlogAddress);
-                var dateCreated = (System.DateTime)newPostContent["dateCreated"];
-                var timeCreated = (System.DateTime)newPostContent["timeCreated"];
-                var localTime = new System.DateTime(dateCreated.Year, dateCreated.Month, dateCreated.Day, timeCreated.Hour, timeCreated.Minute, 0);
-                var utcOffset = System.TimeZone.CurrentTimeZone.GetUtcOffset(localTime);
+                var dateCreated = (DateTime)newPostContent["dateCreated"];
+                var timeCreated = (DateTime)newPostContent["timeCreated"];
+                var localTime = new DateTime(dateCreated.Year, dateCreated.Month, dateCreated.Day, timeCreated.Hour, timeCreated.Minute, 0);
+                var utcOffset = TimeZone.CurrentTimeZone.GetUtcOffset(localTime);
                 var utcTime = localTime.Subtract(utcOffset);
                 var isoTimestamp = Support.DateTimeToIso8601(utcTime);
 
@@ -371,19 +386,19 @@ namespace WordPressNet
                 }
 
                 // define categories for original Post Edit method
-                var xmlCategories = new System.Xml.Linq.XElement("data");
-                foreach (var category in (System.Collections.ObjectModel.Collection<string>)newPostContent["categories"])
+                var xmlCategories = new XElement("data");
+                foreach (var category in (Collection<string>)newPostContent["categories"])
                 {
-                    xmlCategories.Add(new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", category)));
+                    xmlCategories.Add(new XElement("value", new XElement("string", category)));
                 }
 
-                var morePattern = new System.Text.RegularExpressions.Regex("&lt;!--more--&gt;");
+                var morePattern = new Regex("&lt;!--more--&gt;");
                 var descriptionChecked = morePattern.Replace(newPostContent.Body, "<!--more-->");
 
-                var xmlRequest = new System.Xml.Linq.XElement("struct", new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "description"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", descriptionChecked))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "title"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", newPostContent.Title))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "date_created_gmt"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("dateTime.iso8601", isoTimestamp))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "mt_allow_comments"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("int", comments.ToString()))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "mt_allow_pings"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("int", pings.ToString()))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "mt_excerpt"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", newPostContent["mt_excerpt"] as string))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "mt_keywords"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", newPostContent["mt_keywords"] as string))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "wp_password"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", newPostContent["wp_password"] as string))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "wp_slug"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", newPostContent["wp_slug"] as string))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "post_status"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", status))), new System.Xml.Linq.XElement("member", new System.Xml.Linq.XElement("name", "categories"), new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("array", xmlCategories))));
+                var xmlRequest = new XElement("struct", new XElement("member", new XElement("name", "description"), new XElement("value", new XElement("string", descriptionChecked))), new XElement("member", new XElement("name", "title"), new XElement("value", new XElement("string", newPostContent.Title))), new XElement("member", new XElement("name", "date_created_gmt"), new XElement("value", new XElement("dateTime.iso8601", isoTimestamp))), new XElement("member", new XElement("name", "mt_allow_comments"), new XElement("value", new XElement("int", comments.ToString()))), new XElement("member", new XElement("name", "mt_allow_pings"), new XElement("value", new XElement("int", pings.ToString()))), new XElement("member", new XElement("name", "mt_excerpt"), new XElement("value", new XElement("string", newPostContent["mt_excerpt"] as string))), new XElement("member", new XElement("name", "mt_keywords"), new XElement("value", new XElement("string", newPostContent["mt_keywords"] as string))), new XElement("member", new XElement("name", "wp_password"), new XElement("value", new XElement("string", newPostContent["wp_password"] as string))), new XElement("member", new XElement("name", "wp_slug"), new XElement("value", new XElement("string", newPostContent["wp_slug"] as string))), new XElement("member", new XElement("name", "post_status"), new XElement("value", new XElement("string", status))), new XElement("member", new XElement("name", "categories"), new XElement("value", new XElement("array", xmlCategories))));
 
-                var xmlDoc = new System.Xml.Linq.XDocument(new System.Xml.Linq.XElement("methodCall", new System.Xml.Linq.XElement("methodName", "metaWeblog.editPost"), new System.Xml.Linq.XElement("params", new System.Xml.Linq.XElement("param", new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("int", ((object)original["postid"]).ToString()))), new System.Xml.Linq.XElement("param", new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", Decrypt(this._username)))), new System.Xml.Linq.XElement("param", new System.Xml.Linq.XElement("value", new System.Xml.Linq.XElement("string", Decrypt(this._password)))), new System.Xml.Linq.XElement("param", new System.Xml.Linq.XElement("value", xmlRequest)))));
-                using (var xmlWriter = new System.Xml.XmlTextWriter(webRequest.GetRequestStream(), new System.Text.UTF8Encoding(false)))
+                var xmlDoc = new XDocument(new XElement("methodCall", new XElement("methodName", "metaWeblog.editPost"), new XElement("params", new XElement("param", new XElement("value", new XElement("int", ((object)original["postid"]).ToString()))), new XElement("param", new XElement("value", new XElement("string", Decrypt(this._username)))), new XElement("param", new XElement("value", new XElement("string", Decrypt(this._password)))), new XElement("param", new XElement("value", xmlRequest)))));
+                using (var xmlWriter = new XmlTextWriter(webRequest.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xmlDoc.Save(xmlWriter);
                 }
@@ -391,29 +406,29 @@ namespace WordPressNet
                 this.SentBytes += webRequest.ContentLength;
                 using (var webResponse = webRequest.GetResponse())
                 {
-                    this.ReceivedBytes += System.Math.Max(webResponse.ContentLength, 0);
-                    result = int.Parse(this.ParseResponse("metaWeblog.editPost", System.Xml.Linq.XDocument.Load(new System.Xml.XmlTextReader(webResponse.GetResponseStream()))).ToString()) == 1;
+                    this.ReceivedBytes += Math.Max(webResponse.ContentLength, 0);
+                    result = int.Parse(this.ParseResponse("metaWeblog.editPost", XDocument.Load(new XmlTextReader(webResponse.GetResponseStream()))).ToString()) == 1;
                 }
             }
-            catch (System.Net.WebException)
+            catch (WebException)
             {
-                throw new PluginBase.UserFriendlyException(new PluginBase.PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
+                throw new UserFriendlyException(new PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
             }
-            catch (System.Net.Sockets.SocketException)
+            catch (SocketException)
             {
-                throw new PluginBase.UserFriendlyException(new PluginBase.PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
+                throw new UserFriendlyException(new PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
             }
-            catch (System.IO.IOException)
+            catch (IOException)
             {
-                throw new PluginBase.UserFriendlyException(new PluginBase.PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
+                throw new UserFriendlyException(new PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                throw new PluginBase.InternalException(new PluginBase.PluginInfo(this), ex.Message);
+                throw new InternalException(new PluginInfo(this), ex.Message);
             }
             finally
             {
-                System.Windows.Forms.Cursor.Current = currentCursor;
+                Cursor.Current = currentCursor;
             }
 
             return result;
