@@ -99,11 +99,11 @@ namespace WordPressNet
 
         private Comment ParseComment(XDocument xmlResponse)
         {
-            Dictionary<string, object> params_;
+            Dictionary<string, object> parameters;
 
             try
             {
-                params_ = new Dictionary<string, object>();
+                parameters = new Dictionary<string, object>();
 
                 IEnumerable<XElement> members = xmlResponse.Root.Elements("member");
 
@@ -115,34 +115,34 @@ namespace WordPressNet
                     // Add throws on a repeated member name. That ArgumentException, like any
                     // missing key or bad number below, ends as an InternalException carrying only
                     // the message.
-                    params_.Add(paramName, paramValue);
+                    parameters.Add(paramName, paramValue);
                 }
 
-                DateTime DateCreatedUTC = Support.DateTimeFromIso8601((string)params_["date_created_gmt"]);
-                DateTime date = DateCreatedUTC.ToLocalTime();
+                DateTime dateCreatedUtc = Support.DateTimeFromIso8601((string)parameters["date_created_gmt"]);
+                DateTime date = dateCreatedUtc.ToLocalTime();
 
                 // The raw values arrive as strings. These keys are overwritten in place with
                 // parsed ints, so later readers must cast to int, not string.
-                params_["user_id"] = int.Parse((string)params_["user_id"]);
-                params_["comment_id"] = int.Parse((string)params_["comment_id"]);
-                params_["post_id"] = int.Parse((string)params_["post_id"]);
-                params_["parent"] = int.Parse((string)params_["parent"]);
+                parameters["user_id"] = int.Parse((string)parameters["user_id"]);
+                parameters["comment_id"] = int.Parse((string)parameters["comment_id"]);
+                parameters["post_id"] = int.Parse((string)parameters["post_id"]);
+                parameters["parent"] = int.Parse((string)parameters["parent"]);
                 // The GMT key now holds local time, not UTC, despite its name. The sort in
                 // ParseGetComments relies on this value being a DateTime.
-                params_["date_created_gmt"] = date;
+                parameters["date_created_gmt"] = date;
 
                 // The header uses the local time formatted with the current culture, so its text
                 // differs from machine to machine.
-                string header = string.Format("{0} on {1}", (string)params_["author"], date);
-                string message = (string)params_["content"];
+                string header = string.Format("{0} on {1}", (string)parameters["author"], date);
+                string message = (string)parameters["content"];
                 // The content is moved out of the dictionary and passed as the message, so it is
                 // not stored twice.
-                params_.Remove("content");
+                parameters.Remove("content");
 
                 // default, mark it as approved
                 CommentStatus status = CommentStatus.Approved;
                 // Any status other than the three listed keeps the Approved default.
-                switch ((string)params_["status"])
+                switch ((string)parameters["status"])
                 {
                     case "approve":
                         status = CommentStatus.Approved;
@@ -155,7 +155,7 @@ namespace WordPressNet
                         break;
                 }
 
-                Comment comment = new Comment(message, header, status, (int)params_["post_id"], HttpUtility.HtmlDecode((string)params_["post_title"]), params_);
+                Comment comment = new Comment(message, header, status, (int)parameters["post_id"], HttpUtility.HtmlDecode((string)parameters["post_title"]), parameters);
                 return comment;
             }
             catch (Exception ex)

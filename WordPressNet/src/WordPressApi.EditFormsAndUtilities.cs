@@ -81,8 +81,8 @@ namespace WordPressNet
             // A "None" entry is appended so a page can be shown and saved with no parent; it is
             // also the fallback chosen when the stored parent title is empty.
             pages.Add(new Article("None", string.Empty, string.Empty, new Dictionary<string, object>()));
-            var tags = from item in pages select item.Title;
-            var tagVariants = new Collection<string>(tags.ToList());
+            var titles = from item in pages select item.Title;
+            var parentTitles = new Collection<string>(titles.ToList());
             if (pageToEdit != null)
             {
                 string pageStatus;
@@ -106,7 +106,7 @@ namespace WordPressNet
                         new FormComponent(ControlType.MultilineTextBox, "excerpt",((pageToEdit["excerpt"].ToString())), "Excerpt"), 
                         new FormComponent(ControlType.TextBox, "wp_slug", pageToEdit["wp_slug"] as string, "Slug"),
                         new FormComponent(ControlType.SelectionBox, "wp_page_template", new KeyValuePair<Collection<string>,string>(GetPageTemplates(),pageToEdit["wp_page_template"] as string),"Template"),
-                        new FormComponent(ControlType.SelectionBox, "wp_page_parent_title", new KeyValuePair<Collection<string>, string>(tagVariants, pageTitle), "Parent"),
+                        new FormComponent(ControlType.SelectionBox, "wp_page_parent_title", new KeyValuePair<Collection<string>, string>(parentTitles, pageTitle), "Parent"),
                         new FormComponent(ControlType.IntegerBox, "wp_page_order", pageToEdit["wp_page_order"], "Order"),
                         new FormComponent(ControlType.TextBox, "wp_password", pageToEdit["wp_password"], "Password"),
                         new FormComponent(ControlType.SelectionBox, "page_status", new KeyValuePair<Collection<string>, string>(new Collection<string> { "Draft", "Publish", "Private", "Pending" }, pageStatus), "Status"),
@@ -122,7 +122,7 @@ namespace WordPressNet
                     new FormComponent(ControlType.MultilineTextBox, "excerpt",String.Empty, "Excerpt"), 
                     new FormComponent(ControlType.TextBox, "wp_slug", String.Empty, "Slug"),
                     new FormComponent(ControlType.SelectionBox, "wp_page_template", new KeyValuePair<Collection<string>,string>(GetPageTemplates(),"default"),"Template"),
-                    new FormComponent(ControlType.SelectionBox, "wp_page_parent_title", new KeyValuePair<Collection<string>,string>(tagVariants,"None"),"Parent"),
+                    new FormComponent(ControlType.SelectionBox, "wp_page_parent_title", new KeyValuePair<Collection<string>,string>(parentTitles,"None"),"Parent"),
                     new FormComponent(ControlType.IntegerBox, "wp_page_order", 0, "Order"),
                     new FormComponent(ControlType.TextBox, "wp_password", String.Empty, "Password"),
                     new FormComponent(ControlType.SelectionBox, "page_status", new KeyValuePair<Collection<string>, string>(new Collection<string> {"Draft", "Publish", "Private", "Pending"}, "Draft"), "Status"),

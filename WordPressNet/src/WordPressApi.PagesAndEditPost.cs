@@ -80,8 +80,8 @@ namespace WordPressNet
                     pings = 1;
                 }
 
-                var pageTitle = this.GetPages();
-                var parentId = pageTitle.Where(item => newPageContent["wp_page_parent_title"].ToString() == item.Title).Select(item => item["page_id"] as string).FirstOrDefault();
+                var pages = this.GetPages();
+                var parentId = pages.Where(item => newPageContent["wp_page_parent_title"].ToString() == item.Title).Select(item => item["page_id"] as string).FirstOrDefault();
 
                 var morePattern = new Regex("&lt;!--more--&gt;");
                 var descriptionChecked = morePattern.Replace(newPageContent.Body, "<!--more-->");
@@ -244,8 +244,8 @@ namespace WordPressNet
                     {
                         if (member.Element("name").Value == "categories")
                         {
-                            var catList1 = member.Element("value").Element("array").Element("data").Elements("value");
-                            foreach (var category in catList1)
+                            var categoryValues = member.Element("value").Element("array").Element("data").Elements("value");
+                            foreach (var category in categoryValues)
                             {
                                 catList.Add(category.Value);
                             }

@@ -123,9 +123,9 @@ namespace WordPressNet
                 }
                 // Ensure that image uploader '&lt;!--more--&gt;' string is an actual 'more' tag
                 var replace = new Regex("&lt;!--more--&gt;");
-                var engagedBody = replace.Replace(postToCreate.Body, "<!--more-->");
+                var body = replace.Replace(postToCreate.Body, "<!--more-->");
                 var postStruct = new XElement("struct",
-                                              new XElement("member", new XElement("name", "description"), new XElement("value", new XElement("string", engagedBody))),
+                                              new XElement("member", new XElement("name", "description"), new XElement("value", new XElement("string", body))),
                                               new XElement("member", new XElement("name", "title"), new XElement("value", new XElement("string", postToCreate.Title))),
                                               new XElement("member", new XElement("name", "date_created_gmt"), new XElement("value", new XElement("dateTime.iso8601", dateCreatedString))),
                                               new XElement("member", new XElement("name", "mt_allow_comments"), new XElement("value", new XElement("int", allowComments.ToString()))),
@@ -481,12 +481,12 @@ namespace WordPressNet
                         var label = DateTime.Parse(dayElement.Attribute("date").Value);
                         int totalSum = 0;
 
-                        foreach (var daysLetter in dayElement.Elements(elementName))
+                        foreach (var statElement in dayElement.Elements(elementName))
                         {
-                            var value = int.Parse(daysLetter.Value);
+                            var value = int.Parse(statElement.Value);
                             totalSum += value;
 
-                            statsCollection.Add(new StatItem(daysLetter.Attribute(valueAttribute).Value, value, label.ToString("D")));
+                            statsCollection.Add(new StatItem(statElement.Attribute(valueAttribute).Value, value, label.ToString("D")));
                         }
 
                         statsCollection.Add(new StatItem("Total visits", totalSum, label.ToString("D")));

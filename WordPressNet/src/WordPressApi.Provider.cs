@@ -15,7 +15,7 @@ namespace WordPressNet
 {
     public sealed partial class WordPressApi : IPosts, IPages, IProvider, IDisposable, ICategories, ITags, IStats, IOptions, IArticleEmbeds, ITotalComments, IComments, ICredentialsVerification, IBlogMedia
     {
-        #region RSD
+        #region Tags
 
         /// <summary>
         /// Retrieves all tags of the blog.
@@ -107,16 +107,16 @@ namespace WordPressNet
 
                 // Each member's value is kept as its raw text, so every entry is a string boxed as
                 // Object. A duplicate member name makes ToDictionary throw ArgumentException.
-                Dictionary<string, Object> dic = members.ToDictionary(
+                Dictionary<string, Object> tagValues = members.ToDictionary(
                     member => member.Element("name").Value,
                     member => (Object)member.Element("value").Value);
 
                 // Throws KeyNotFoundException if the tag struct has no "name" member.
-                string name = (string)dic["name"];
+                string name = (string)tagValues["name"];
                 // The name is removed so the Tag's dictionary holds only the remaining members,
                 // such as "count" or "slug".
-                dic.Remove("name");
-                result.Add(new Tag(name, dic));
+                tagValues.Remove("name");
+                result.Add(new Tag(name, tagValues));
             }
 
             return result;

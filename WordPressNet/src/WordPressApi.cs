@@ -199,13 +199,13 @@ namespace WordPressNet
                 // categories share a name in different branches, the one found first in
                 // breadth-first order wins. A values["parent"] that is null throws here and ends
                 // up as an InternalException.
-                var paremtCategoryID = categories.Where(item => item.Name == values["parent"].ToString()).Select(item => ((object)item["categoryId"]).ToString()).FirstOrDefault();
+                var parentCategoryId = categories.Where(item => item.Name == values["parent"].ToString()).Select(item => ((object)item["categoryId"]).ToString()).FirstOrDefault();
 
                 // No match, or a category whose id renders empty, falls back to parent id "0", so
                 // a misspelled parent name creates a top-level category instead of failing.
-                if (string.IsNullOrEmpty(paremtCategoryID))
+                if (string.IsNullOrEmpty(parentCategoryId))
                 {
-                    paremtCategoryID = "0";
+                    parentCategoryId = "0";
                 }
                 /*
                  * End
@@ -236,7 +236,7 @@ namespace WordPressNet
                                 new XElement("member",
                                      new XElement("name", "parent_id"),
                                      new XElement("value",
-                                        new XElement("int", paremtCategoryID))),
+                                        new XElement("int", parentCategoryId))),
                                 new XElement("member",
                                      new XElement("name", "description"),
                                         new XElement("value",

@@ -17,7 +17,7 @@ namespace WordPressNet
         /// Number of SoundCloud option boxes currently checked. It starts at 0 because every box
         /// starts unchecked, and each Checked/Unchecked handler keeps it in step.
         /// </summary>
-        private int _attributes = 0;
+        private int _checkedOptions = 0;
 
                public wInsertAudio()
         {
@@ -59,16 +59,16 @@ namespace WordPressNet
             {
                 // With no option checked the tag ends in a bare space, e.g. [soundcloud url="link"
                 // ].
-                string _attributes2 = " ";
-                if (_attributes > 0)
+                string parameters = " ";
+                if (_checkedOptions > 0)
                 {
-                    _attributes2 = " params=\"";
+                    parameters = " params=\"";
 
                     // Once any option is checked, both auto_play and show_comments are always
                     // written, unchecked ones as "false". IsChecked is a nullable bool, so its
                     // text lowercases to "true" or "false".
-                    _attributes2 += "auto_play=" + chkAutoplay.IsChecked.ToString().ToLower();
-                    _attributes2 += "&show_comments=" + chkShowComments.IsChecked.ToString().ToLower();
+                    parameters += "auto_play=" + chkAutoplay.IsChecked.ToString().ToLower();
+                    parameters += "&show_comments=" + chkShowComments.IsChecked.ToString().ToLower();
 
                     if (chkColor.IsChecked == true)
                     {
@@ -78,7 +78,7 @@ namespace WordPressNet
                         var newColor = ColorConverter.ConvertFromString(strColor);
                         if (newColor != null)
                         {
-                            _attributes2 = $"{_attributes2}&color={newColor}";
+                            parameters = $"{parameters}&color={newColor}";
                         }
                     }
                     if (chkTheme.IsChecked == true)
@@ -87,57 +87,57 @@ namespace WordPressNet
                         var newColor = ColorConverter.ConvertFromString(strColor);
                         if (newColor != null)
                         {
-                            _attributes2 = $"{_attributes2}&theme_color={newColor}";
+                            parameters = $"{parameters}&theme_color={newColor}";
                         }
                     }
-                    _attributes2 += "\"";
+                    parameters += "\"";
                 }
                 // Example with only autoplay checked: [soundcloud url="link"
                 // params="auto_play=true&show_comments=false"].
-                Response = "[soundcloud url=\"" + txtLink.Text + "\"" + _attributes2 + "]";
+                Response = "[soundcloud url=\"" + txtLink.Text + "\"" + parameters + "]";
                 DialogResult = true;
                 Close();
             }
         }
         #endregion
-        private void checkBox1_Checked(object sender, RoutedEventArgs e)
+        private void chkAutoplay_Checked(object sender, RoutedEventArgs e)
         {
-            _attributes++;
+            _checkedOptions++;
         }
 
-        private void checkBox2_Checked(object sender, RoutedEventArgs e)
+        private void chkShowComments_Checked(object sender, RoutedEventArgs e)
         {
-            _attributes++;
+            _checkedOptions++;
         }
 
-        private void checkBox3_Checked(object sender, RoutedEventArgs e)
+        private void chkColor_Checked(object sender, RoutedEventArgs e)
         {
-            _attributes++;
+            _checkedOptions++;
         }
 
-        private void checkBox4_Checked(object sender, RoutedEventArgs e)
+        private void chkTheme_Checked(object sender, RoutedEventArgs e)
         {
-            _attributes++;
+            _checkedOptions++;
         }
 
         private void chkAutoplay_Unchecked(object sender, RoutedEventArgs e)
         {
-            _attributes--;
+            _checkedOptions--;
         }
 
         private void chkShowComments_Unchecked(object sender, RoutedEventArgs e)
         {
-            _attributes--;
+            _checkedOptions--;
         }
 
         private void chkColor_Unchecked(object sender, RoutedEventArgs e)
         {
-            _attributes--;
+            _checkedOptions--;
         }
 
         private void chkTheme_Unchecked(object sender, RoutedEventArgs e)
         {
-            _attributes--;
+            _checkedOptions--;
         }
 
 

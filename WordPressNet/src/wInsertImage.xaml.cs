@@ -189,7 +189,7 @@ namespace WordPressNet
             {
                 if (CheckURL(txtAddress.Text))
                 {
-                    ConstructReponseFromURL();
+                    ConstructResponseFromURL();
                 }
                 if (string.IsNullOrEmpty(_response))
                     return;
@@ -224,22 +224,22 @@ namespace WordPressNet
             {
                 style = "style=\"{0}\"";
             }
-            string _styleResponse = string.Empty;
+            string styleResponse = string.Empty;
             if (border > 0)
             {
                 // With border 2 and hSpace 5 this gives "border:2px solid black;margin-left: 5px;
                 // margin-right: 5px;".
-                _styleResponse += string.Format("border:{0}px solid black;", border);
+                styleResponse += string.Format("border:{0}px solid black;", border);
             }
             if (hSpace > 0)
             {
-                _styleResponse += string.Format("margin-left: {0}px; margin-right: {0}px;", hSpace);
+                styleResponse += string.Format("margin-left: {0}px; margin-right: {0}px;", hSpace);
             }
             if (vSpace > 0)
             {
-                _styleResponse += string.Format("margin-top: {0}px; margin-bottom: {0}px;", vSpace);
+                styleResponse += string.Format("margin-top: {0}px; margin-bottom: {0}px;", vSpace);
             }
-            style = string.Format(style, _styleResponse);
+            style = string.Format(style, styleResponse);
             
             string align = string.Empty;
             switch (cmbAlignment2.SelectedIndex)
@@ -271,23 +271,23 @@ namespace WordPressNet
                     var uri = new Uri(txtLinkTo2.Text);
                     if (uri.HostNameType != UriHostNameType.Basic)
                     {
-                        string onmouseover = string.Empty;
+                        string linkAttributes = string.Empty;
                         if (!string.IsNullOrEmpty(txtTitle2.Text))
                         {
-                            onmouseover += " title=\"" + txtTitle2.Text + "\"";
+                            linkAttributes += " title=\"" + txtTitle2.Text + "\"";
                         }
                         if (!string.IsNullOrEmpty(txtLinkRel.Text))
                         {
-                            onmouseover += " rel=\"" + txtLinkRel.Text + "\"";
+                            linkAttributes += " rel=\"" + txtLinkRel.Text + "\"";
                         }
-                        string link = string.Empty;
+                        string target = string.Empty;
                         if (chkLinkInNew.IsChecked == true)
                         {
-                            link = " target=\"_blank\"";
+                            target = " target=\"_blank\"";
                         }
                         // The wrapping order is img, then a, then caption, so the caption
                         // shortcode encloses the link.
-                        _response = "<a href=\"" + txtLinkTo2.Text + "\"" + onmouseover + link + align + " >" + _response + "</a>";
+                        _response = "<a href=\"" + txtLinkTo2.Text + "\"" + linkAttributes + target + align + " >" + _response + "</a>";
                     }
                 }
             }
@@ -299,7 +299,7 @@ namespace WordPressNet
             }
         }
 
-        private void ConstructReponseFromURL()
+        private void ConstructResponseFromURL()
         {
             Size imageSize = GetSize(txtAddress.Text);
             
@@ -352,14 +352,14 @@ namespace WordPressNet
             var openFileDialog = new OpenFileDialog { Filter = "JPEG Image|*.jpg|Bitmap|*.bmp|Portable Network Graphics|*.png" };
             if (openFileDialog.ShowDialog() == true)
             {
-                var image1 = new BitmapImage();
-                image1.BeginInit();
+                var image = new BitmapImage();
+                image.BeginInit();
                 // With CacheOption None the image is not cached at load time, so the file is read
                 // again when the image is rendered.
-                image1.CacheOption = BitmapCacheOption.None;
-                image1.UriSource = new Uri(openFileDialog.FileName);
-                image1.EndInit();
-                imgImage.Source = image1;
+                image.CacheOption = BitmapCacheOption.None;
+                image.UriSource = new Uri(openFileDialog.FileName);
+                image.EndInit();
+                imgImage.Source = image;
                 btnUpload.IsEnabled = true;
             }
         }
@@ -368,48 +368,48 @@ namespace WordPressNet
         {
             // The source is always the BitmapImage set by btnBrowse_Click, and the upload button
             // is only enabled after that.
-            string _filename = ((BitmapImage)imgImage.Source).UriSource.OriginalString;
-            if (string.IsNullOrEmpty(_filename) || !File.Exists(_filename))
+            string fileName = ((BitmapImage)imgImage.Source).UriSource.OriginalString;
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
             {
                 return;
             }
-            string _mimeType = string.Empty;
+            string mimeType = string.Empty;
             // Any case of the extensions the dialog offers, and gif, gives its MIME type.
-            switch (Path.GetExtension(_filename).ToLowerInvariant())
+            switch (Path.GetExtension(fileName).ToLowerInvariant())
             {
                 case ".jpg":
-                    _mimeType = "image/jpeg";
+                    mimeType = "image/jpeg";
                     break;
 
                 case ".jpeg":
-                    _mimeType = "image/jpeg";
+                    mimeType = "image/jpeg";
                     break;
 
                 case ".gif":
-                    _mimeType = "image/gif";
+                    mimeType = "image/gif";
                     break;
 
                 case ".png":
-                    _mimeType = "image/png";
+                    mimeType = "image/png";
                     break;
 
                 case ".bmp":
-                    _mimeType = "image/bmp";
+                    mimeType = "image/bmp";
                     break;
                 default:
                     break;
             }
-            var _data = File.ReadAllBytes(_filename);
+            var data = File.ReadAllBytes(fileName);
 
             // Enabling the details group and disabling browse and upload allows one upload per
             // dialog.
-            _uploadedImageUrl = _wp.UploadFile(Path.GetFileName(_filename), _mimeType, _data, false);
+            _uploadedImageUrl = _wp.UploadFile(Path.GetFileName(fileName), mimeType, data, false);
             group.IsEnabled = true;
             btnBrowse.IsEnabled = false;
             btnUpload.IsEnabled = false;
         }
 
-        private void btnCanvel_Click(object sender, RoutedEventArgs e)
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
             DialogResult = false;   // Notify that user canceled the dialog
             Close();
