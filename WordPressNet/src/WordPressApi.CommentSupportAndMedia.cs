@@ -48,20 +48,16 @@ namespace WordPressNet
             switch (word)
             {
                 case "create":
-                    CommentEventArgs e = new CommentEventArgs();
-                    OnCreateComment(e);
+                    OnCreateComment(new CommentEventArgs());
                     break;
                 case "delete":
-                    CommentEventArgs e1 = new CommentEventArgs(c);
-                    OnDeleteComment(e1);
+                    OnDeleteComment(new CommentEventArgs(c));
                     break;
                 case "reply":
-                    CommentEventArgs e2 = new CommentEventArgs(c);
-                    OnReplyComment(e2);
+                    OnReplyComment(new CommentEventArgs(c));
                     break;
                 case "edit":
-                    CommentEventArgs e3 = new CommentEventArgs(c);
-                    OnEditComment(e3);
+                    OnEditComment(new CommentEventArgs(c));
                     break;
                 case "approve":
                     ModerateComment(c, CommentStatus.Approved);
@@ -92,9 +88,7 @@ namespace WordPressNet
             int spam = int.Parse(members.Where(node => node.Element("name").Value == "spam")
                                          .Select(node => node.Element("value").Value).First());
 
-            CommentCount cc = new CommentCount(approved, pending, spam);
-
-            return cc;
+            return new CommentCount(approved, pending, spam);
         }
 
         private Comment ParseComment(XDocument xmlResponse)
@@ -155,8 +149,7 @@ namespace WordPressNet
                         break;
                 }
 
-                Comment comment = new Comment(message, header, status, (int)parameters["post_id"], HttpUtility.HtmlDecode((string)parameters["post_title"]), parameters);
-                return comment;
+                return new Comment(message, header, status, (int)parameters["post_id"], HttpUtility.HtmlDecode((string)parameters["post_title"]), parameters);
             }
             catch (Exception ex)
             {

@@ -137,7 +137,7 @@ namespace WordPressNet
                 {
                     this.ReceivedBytes += Math.Max(response.ContentLength, 0);
                     // The server reports success as the integer 1; any other value returns false.
-                    return (int)this.ParseResponse("wp.deleteComment", XDocument.Load(new XmlTextReader(response.GetResponseStream()) { DtdProcessing = DtdProcessing.Ignore })) == 1 ? true : false;
+                    return (int)this.ParseResponse("wp.deleteComment", XDocument.Load(new XmlTextReader(response.GetResponseStream()) { DtdProcessing = DtdProcessing.Ignore })) == 1;
                 }
             }
             catch (WebException)
@@ -296,7 +296,7 @@ namespace WordPressNet
                 using (WebResponse response = request.GetResponse())
                 {
                     // As with deletion, only a result of 1 counts as success.
-                    return (int)this.ParseResponse("wp.editComment", XDocument.Load(new XmlTextReader(response.GetResponseStream()) { DtdProcessing = DtdProcessing.Ignore })) == 1 ? true : false;
+                    return (int)this.ParseResponse("wp.editComment", XDocument.Load(new XmlTextReader(response.GetResponseStream()) { DtdProcessing = DtdProcessing.Ignore })) == 1;
                 }
             }
             catch (WebException)
@@ -420,10 +420,10 @@ namespace WordPressNet
                         commentsList.Add(queuedComment);
                     }
                     // Sorting the comments by date.
-                    commentsList.Sort((Comparison<Comment>)(delegate(Comment c1, Comment c2)
+                    commentsList.Sort(delegate(Comment c1, Comment c2)
                     {
                         return ((DateTime)c2["date_created_gmt"]).CompareTo((DateTime)c1["date_created_gmt"]);
-                    }));
+                    });
                     return new Collection<Comment>(commentsList);
                 }
             }

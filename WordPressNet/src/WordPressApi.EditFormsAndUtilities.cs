@@ -29,7 +29,7 @@ namespace WordPressNet
                     var status = (ArticleStatus)postToEdit["post_status"];
                     articleStatus = status == ArticleStatus.Published ? "Publish" : postToEdit["post_status"].ToString();
                 }
-                var postEditForm = new Collection<FormComponent>
+                return new Collection<FormComponent>
                     {
                         new FormComponent(ControlType.DateSelector, "dateCreated", (DateTime)postToEdit["dateCreated"], "Date"),
                         new FormComponent(ControlType.TimeSelector, "timeCreated", (DateTime)postToEdit["timeCreated"], "Time"),
@@ -42,9 +42,8 @@ namespace WordPressNet
                         new FormComponent(ControlType.CheckBox, "mt_allow_pings", postToEdit["mt_allow_pings"] as bool?, "Allow pings"),
                         new FormComponent(ControlType.CheckBox, "mt_allow_comments", postToEdit["mt_allow_comments"] as bool?, "Allow comments"),
                     };
-                return postEditForm;
             }
-            var newPostForm = new Collection<FormComponent>
+            return new Collection<FormComponent>
                     {
                         new FormComponent(ControlType.DateSelector, "dateCreated", null, "Date"),
                         new FormComponent(ControlType.TimeSelector, "timeCreated", null, "Time"),
@@ -57,7 +56,6 @@ namespace WordPressNet
                         new FormComponent(ControlType.CheckBox, "mt_allow_pings", true, "Allow pings"),
                         new FormComponent(ControlType.CheckBox, "mt_allow_comments", true, "Allow comments"),
                     };
-            return newPostForm;
         }
         #endregion
 
@@ -66,11 +64,9 @@ namespace WordPressNet
         {
             if (comment != null)
             {
-                var editForm = new Collection<FormComponent>();
-                return editForm;
+                return new Collection<FormComponent>();
             }
-            var newForm = new Collection<FormComponent>();
-            return newForm;
+            return new Collection<FormComponent>();
         }
         #endregion
 
@@ -94,12 +90,11 @@ namespace WordPressNet
                     var status = (ArticleStatus)pageToEdit["page_status"];
                     pageStatus = status == ArticleStatus.Published ? "Publish" : pageToEdit["page_status"].ToString();
                 }
-                string pageTitle;
-                pageTitle = pageToEdit["wp_page_parent_title"] as string;
+                string pageTitle = pageToEdit["wp_page_parent_title"] as string;
                 // An empty or absent parent title maps to "None" so the combo box value always
                 // matches an entry in the list.
                 if (string.IsNullOrEmpty(pageTitle)) pageTitle = "None";
-                var pageEditForm = new Collection<FormComponent>
+                return new Collection<FormComponent>
                     {
                         new FormComponent(ControlType.DateSelector, "dateCreated", (DateTime)pageToEdit["dateCreated"], "Date"),
                         new FormComponent(ControlType.TimeSelector, "timeCreated", (DateTime)pageToEdit["timeCreated"], "Time"),
@@ -113,9 +108,8 @@ namespace WordPressNet
                         new FormComponent(ControlType.CheckBox, "mt_allow_pings", pageToEdit["mt_allow_pings"] as bool?, "Allow pings"),
                         new FormComponent(ControlType.CheckBox, "mt_allow_comments", pageToEdit["mt_allow_comments"] as bool?, "Allow comments"),
                     };
-                return pageEditForm;
             }
-            var newForm = new Collection<FormComponent>
+            return new Collection<FormComponent>
                 {
                     new FormComponent(ControlType.DateSelector, "dateCreated", DateTime.Now, "Date"),
                     new FormComponent(ControlType.TimeSelector, "timeCreated",DateTime.Now, "Time"),
@@ -129,7 +123,6 @@ namespace WordPressNet
                     new FormComponent(ControlType.CheckBox, "mt_allow_pings", true, "Allow pings"),
                     new FormComponent(ControlType.CheckBox, "mt_allow_comments", true, "Allow comments"),
                 };
-            return newForm;
         }
         #endregion
 
@@ -149,19 +142,18 @@ namespace WordPressNet
             // "None" goes in first so it is the top entry and the default parent of a new
             // category.
             categoriesNameList.Insert(0,"None");
-            var newCategoryForm = new Collection<FormComponent>
+            return new Collection<FormComponent>
                                       {
                                           new FormComponent(ControlType.TextBox, "name",String.Empty, "Name"),
                                           new FormComponent(ControlType.TextBox, "description", String.Empty, "Description"),
                                           new FormComponent(ControlType.SelectionBox, "parent", new KeyValuePair<Collection<string>,string>(categoriesNameList, "None"), "Parent"),
                                       };
-            return newCategoryForm;
         }
         #endregion
 
         public Dictionary<string, string> GetEmbedDescriptors()
         {
-            var result = new Dictionary<string, string>
+            return new Dictionary<string, string>
                 {
                     {"more", "\"More\" tag"},
                     {"image", "Image"},
@@ -177,7 +169,6 @@ namespace WordPressNet
                     {"scribd", "Scribd"},
                     {"slideshare", "SlideShare"},
                 };
-            return result;
         }
 
         public string GetEmbedCode(string embedDescriptor, string selectedText)
@@ -422,8 +413,7 @@ namespace WordPressNet
             var st = Marshal.SecureStringToBSTR(toDecode);
             try
             {
-                var result = Marshal.PtrToStringUni(st);
-                return result;
+                return Marshal.PtrToStringUni(st);
             }
             finally
             {

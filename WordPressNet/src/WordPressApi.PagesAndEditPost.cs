@@ -69,13 +69,13 @@ namespace WordPressNet
                 }
 
                 var comments = 0;
-                if (((bool)newPageContent["mt_allow_comments"]) == true)
+                if ((bool)newPageContent["mt_allow_comments"])
                 {
                     comments = 1;
                 }
 
                 var pings = 0;
-                if (((bool)newPageContent["mt_allow_pings"]) == true)
+                if ((bool)newPageContent["mt_allow_pings"])
                 {
                     pings = 1;
                 }
@@ -289,12 +289,9 @@ namespace WordPressNet
                 // convert status from xml to string
                 metadata["page_status"] = ParseStatusString(metadata["page_status"] as string);
 
-                var dateCreated = metadata["dateCreated"];
-                var xmlDate = (string)dateCreated;
-                metadata["dateCreated"] = Support.DateTimeFromIso8601(xmlDate);
+                metadata["dateCreated"] = Support.DateTimeFromIso8601((string)metadata["dateCreated"]);
                 metadata["timeCreated"] = metadata["dateCreated"];
-                var xmlDate2 = (string)metadata["date_created_gmt"];
-                metadata["date_created_gmt"] = Support.DateTimeFromIso8601(xmlDate2);
+                metadata["date_created_gmt"] = Support.DateTimeFromIso8601((string)metadata["date_created_gmt"]);
                 var title = metadata["title"] as string;
                 
                 //Include post "more" content if available
@@ -305,10 +302,9 @@ namespace WordPressNet
                 metadata.Remove("text_more");
                 metadata.Remove("permaLink");
                 
-                metadata["mt_allow_comments"] = metadata["mt_allow_comments"] as string == "1" ? true : false;
-                metadata["mt_allow_pings"] = metadata["mt_allow_pings"] as string == "1" ? true : false;
-                var article = new Article(title, description, link, metadata);
-                return article;
+                metadata["mt_allow_comments"] = metadata["mt_allow_comments"] as string == "1";
+                metadata["mt_allow_pings"] = metadata["mt_allow_pings"] as string == "1";
+                return new Article(title, description, link, metadata);
             }
             catch (Exception ex)
             {
@@ -374,13 +370,13 @@ namespace WordPressNet
                 }
 
                 var comments = 0;
-                if (((bool)newPostContent["mt_allow_comments"]))
+                if ((bool)newPostContent["mt_allow_comments"])
                 {
                     comments = 1;
                 }
 
                 var pings = 0;
-                if (((bool)newPostContent["mt_allow_pings"]))
+                if ((bool)newPostContent["mt_allow_pings"])
                 {
                     pings = 1;
                 }
@@ -397,7 +393,7 @@ namespace WordPressNet
 
                 var xmlRequest = new XElement("struct", new XElement("member", new XElement("name", "description"), new XElement("value", new XElement("string", descriptionChecked))), new XElement("member", new XElement("name", "title"), new XElement("value", new XElement("string", newPostContent.Title))), new XElement("member", new XElement("name", "date_created_gmt"), new XElement("value", new XElement("dateTime.iso8601", isoTimestamp))), new XElement("member", new XElement("name", "mt_allow_comments"), new XElement("value", new XElement("int", comments.ToString()))), new XElement("member", new XElement("name", "mt_allow_pings"), new XElement("value", new XElement("int", pings.ToString()))), new XElement("member", new XElement("name", "mt_excerpt"), new XElement("value", new XElement("string", newPostContent["mt_excerpt"] as string))), new XElement("member", new XElement("name", "mt_keywords"), new XElement("value", new XElement("string", newPostContent["mt_keywords"] as string))), new XElement("member", new XElement("name", "wp_password"), new XElement("value", new XElement("string", newPostContent["wp_password"] as string))), new XElement("member", new XElement("name", "wp_slug"), new XElement("value", new XElement("string", newPostContent["wp_slug"] as string))), new XElement("member", new XElement("name", "post_status"), new XElement("value", new XElement("string", status))), new XElement("member", new XElement("name", "categories"), new XElement("value", new XElement("array", xmlCategories))));
 
-                var xmlDoc = new XDocument(new XElement("methodCall", new XElement("methodName", "metaWeblog.editPost"), new XElement("params", new XElement("param", new XElement("value", new XElement("int", ((object)original["postid"]).ToString()))), new XElement("param", new XElement("value", new XElement("string", Decrypt(this._username)))), new XElement("param", new XElement("value", new XElement("string", Decrypt(this._password)))), new XElement("param", new XElement("value", xmlRequest)))));
+                var xmlDoc = new XDocument(new XElement("methodCall", new XElement("methodName", "metaWeblog.editPost"), new XElement("params", new XElement("param", new XElement("value", new XElement("int", original["postid"].ToString()))), new XElement("param", new XElement("value", new XElement("string", Decrypt(this._username)))), new XElement("param", new XElement("value", new XElement("string", Decrypt(this._password)))), new XElement("param", new XElement("value", xmlRequest)))));
                 using (var xmlWriter = new XmlTextWriter(webRequest.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xmlDoc.Save(xmlWriter);

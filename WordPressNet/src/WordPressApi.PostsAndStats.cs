@@ -43,7 +43,7 @@ namespace WordPressNet
                     xDocument.Save(xmlWriter);
                 }
 
-                SentBytes += (Int64)request.ContentLength;
+                SentBytes += request.ContentLength;
 
                 using (WebResponse response = request.GetResponse())
                 {
@@ -199,14 +199,14 @@ namespace WordPressNet
                     xDocument.Save(xmlWriter);
                 }
 
-                SentBytes += (Int64)request.ContentLength;
+                SentBytes += request.ContentLength;
 
                 using (var response = request.GetResponse())
                 {
                     var xmlResponse = XDocument.Load(new XmlTextReader(response.GetResponseStream()));
                     var posts = (Collection<Article>)ParseResponse("metaWeblog.getRecentPosts", xmlResponse);
 
-                    ReceivedBytes += Math.Max((Int64)response.ContentLength, 0);
+                    ReceivedBytes += Math.Max(response.ContentLength, 0);
 
                     return posts;
                 }
@@ -417,9 +417,7 @@ namespace WordPressNet
                 postDictionary["mt_allow_comments"] = (postDictionary["mt_allow_comments"] as string == "1");
                 postDictionary["mt_allow_pings"] = (postDictionary["mt_allow_pings"] as string == "1");
 
-                var post = new Article(title, description, link, postDictionary);
-
-                return post;
+                return new Article(title, description, link, postDictionary);
             }
             catch (Exception x)
             {
@@ -443,14 +441,13 @@ namespace WordPressNet
 
         public Dictionary<string, Collection<StatItem>> GetStats()
         {
-            var statsDictionary = new Dictionary<string, Collection<StatItem>>
+            return new Dictionary<string, Collection<StatItem>>
                                       {
                                           { "Posts & Pages", GetStatsInternal("postviews", "post") },
                                           { "Search terms", GetStatsInternal("searchterms", "searchterm") },
                                           { "Clicks", GetStatsInternal("clicks", "click") },
                                           { "Referrers", GetStatsInternal("referrers", "referrer")}
                                       };
-            return statsDictionary;
         }
 
         private Collection<StatItem> GetStatsInternal(string tableName, string elementName)

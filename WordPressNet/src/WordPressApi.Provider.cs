@@ -234,9 +234,7 @@ namespace WordPressNet
             {
                 // Reports the assembly version of this plug-in, not the version of the WordPress
                 // server.
-                Version result = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-
-                return result;
+                return System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
             }
         }
 
@@ -267,9 +265,7 @@ namespace WordPressNet
         {
             get
             {
-                var uriBuilder = new UriBuilder("http://renbezo.wordpress.com");
-
-                return uriBuilder.Uri;
+                return new UriBuilder("http://renbezo.wordpress.com").Uri;
             }
         }
 
@@ -415,21 +411,21 @@ namespace WordPressNet
             {
                 // This exception will be raised if the server didn't return 200 - OK
                 if (provider != null)
-                    ((IDisposable)provider).Dispose();
+                    provider.Dispose();
 
                 throw new UserFriendlyException(new PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
             }
             catch (SocketException)
             {
                 if (provider != null)
-                    ((IDisposable)provider).Dispose();
+                    provider.Dispose();
 
                 throw new UserFriendlyException(new PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
             }
             catch (IOException)
             {
                 if (provider != null)
-                    ((IDisposable)provider).Dispose();
+                    provider.Dispose();
 
                 throw new UserFriendlyException(new PluginInfo(this), "Unable to connect to the WordPress server. Check your internet connection and try again.");
             }
@@ -441,7 +437,7 @@ namespace WordPressNet
             catch (Exception ex)
             {
                 if (provider != null)
-                    ((IDisposable)provider).Dispose();
+                    provider.Dispose();
 
                 // Parsing failures, missing XML elements and malformed blog ids all end here. Only
                 // the message is kept.

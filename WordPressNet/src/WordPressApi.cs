@@ -129,7 +129,7 @@ namespace WordPressNet
                                     new XElement("string", Decrypt(_password)))),
                             new XElement("param",
                                 new XElement("value",
-                                    new XElement("int", ((object)categoryToDelete["categoryId"]).ToString()))))));
+                                    new XElement("int", categoryToDelete["categoryId"].ToString()))))));
 
                 using (var writer = new XmlTextWriter(prototype.GetRequestStream(), new UTF8Encoding(false)))
                 {
@@ -199,7 +199,7 @@ namespace WordPressNet
                 // categories share a name in different branches, the one found first in
                 // breadth-first order wins. A values["parent"] that is null throws here and ends
                 // up as an InternalException.
-                var parentCategoryId = categories.Where(item => item.Name == values["parent"].ToString()).Select(item => ((object)item["categoryId"]).ToString()).FirstOrDefault();
+                var parentCategoryId = categories.Where(item => item.Name == values["parent"].ToString()).Select(item => item["categoryId"].ToString()).FirstOrDefault();
 
                 // No match, or a category whose id renders empty, falls back to parent id "0", so
                 // a misspelled parent name creates a top-level category instead of failing.
