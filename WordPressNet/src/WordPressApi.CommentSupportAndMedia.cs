@@ -196,12 +196,12 @@ namespace WordPressNet
                 // The parameter order is blog id, username, password, post id; the server reads
                 // them by position.
                 XDocument xmlPostRequest = new XDocument(
-                    new XElement("methodCall", new object[] { new XElement("methodName", "wp.getCommentCount"),
+                    new XElement("methodCall", new XElement("methodName", "wp.getCommentCount"),
                         new XElement("params",
                             new XElement("param", new XElement("value", new XElement("int", _blogId.ToString()))),
                             new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))),
                             new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))),
-                            new XElement("param", new XElement("value", new XElement("int", postId.ToString()))))}));
+                            new XElement("param", new XElement("value", new XElement("int", postId.ToString()))))));
                 using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xmlPostRequest.Save(writer);
@@ -298,10 +298,10 @@ namespace WordPressNet
             {
                 HttpWebRequest request = GetPrototype(BlogAddress);
                 XDocument xmlPostRequest = new XDocument(
-                    new XElement("methodCall", new object[] { new XElement("methodName", "wp.getMediaLibrary"), new XElement("params", 
+                    new XElement("methodCall", new XElement("methodName", "wp.getMediaLibrary"), new XElement("params", 
                         new XElement("param", new XElement("value", new XElement("int", _blogId.ToString()))), 
                         new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))), 
-                        new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))))}));
+                        new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))))));
 
                 using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
@@ -388,16 +388,16 @@ namespace WordPressNet
                 }
                 HttpWebRequest request = GetPrototype(BlogAddress);
                 XDocument xmlPostRequest = new XDocument(
-                    new XElement("methodCall", new object[] { new XElement("methodName", "wp.uploadFile"), new XElement("params", 
+                    new XElement("methodCall", new XElement("methodName", "wp.uploadFile"), new XElement("params", 
                         new XElement("param", new XElement("value", new XElement("int", _blogId.ToString()))), 
                         new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))), 
                         new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))), 
                         new XElement("param", new XElement("value", 
-                            new XElement("struct", new object[] { 
-                                new XElement("member", new object[] { new XElement("name", "name"), new XElement("value", new XElement("string", fileName)) }), 
-                                new XElement("member", new object[] { new XElement("name", "type"), new XElement("value", new XElement("string", mimeType)) }), 
-                                new XElement("member", new object[] { new XElement("name", "bits"), new XElement("value", new XElement("base64", Convert.ToBase64String(fileData))) }), 
-                                new XElement("member", new object[] { new XElement("name", "overwrite"), new XElement("value", new XElement("boolean", overwrite)) }) }))))}));
+                            new XElement("struct",
+                                new XElement("member", new XElement("name", "name"), new XElement("value", new XElement("string", fileName))), 
+                                new XElement("member", new XElement("name", "type"), new XElement("value", new XElement("string", mimeType))), 
+                                new XElement("member", new XElement("name", "bits"), new XElement("value", new XElement("base64", Convert.ToBase64String(fileData)))), 
+                                new XElement("member", new XElement("name", "overwrite"), new XElement("value", new XElement("boolean", overwrite)))))))));
                 using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     xmlPostRequest.Save(writer);
@@ -441,7 +441,7 @@ namespace WordPressNet
                 HttpWebRequest request = GetPrototype(BlogAddress);
 
                 XDocument xmlPostRequest = new XDocument(
-                    new XElement("methodCall", new object[] { new XElement("methodName", "wp.getAuthors"), new XElement("params", new XElement("param", new XElement("value", new XElement("int", _blogId.ToString()))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_password))))) }));
+                    new XElement("methodCall", new XElement("methodName", "wp.getAuthors"), new XElement("params", new XElement("param", new XElement("value", new XElement("int", _blogId.ToString()))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))))));
 
                 using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
@@ -496,7 +496,7 @@ namespace WordPressNet
                 HttpWebRequest request = GetPrototype(BlogAddress);
 
                 XDocument xmlPostRequest = new XDocument(
-                    new XElement("methodCall", new object[] { new XElement("methodName", "wp.getOptions"), new XElement("params", new XElement("param", new XElement("value", new XElement("int", _blogId.ToString()))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_password))))) }));
+                    new XElement("methodCall", new XElement("methodName", "wp.getOptions"), new XElement("params", new XElement("param", new XElement("value", new XElement("int", _blogId.ToString()))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_username)))), new XElement("param", new XElement("value", new XElement("string", Decrypt(_password)))))));
 
                 using (XmlTextWriter writer = new XmlTextWriter(request.GetRequestStream(), new UTF8Encoding(false)))
                 {
