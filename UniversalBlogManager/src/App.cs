@@ -47,7 +47,7 @@ namespace UniversalBlogManager
                         case "/purge":
                             // Declining the prompt leaves settings untouched and goes on to the
                             // next argument.
-                            if (((bool?)CustomMessageBox.ShowDialog("WordPress Publisher was started with /purge switch. Do you wish to clear all saved user accounts?\nThis action cannot be undone.", MessageBoxButton.YesNo, MessageBoxImage.Question)) != true)
+                            if (CustomMessageBox.ShowDialog("WordPress Publisher was started with /purge switch. Do you wish to clear all saved user accounts?\nThis action cannot be undone.", MessageBoxButton.YesNo, MessageBoxImage.Question) != true)
                                 continue;
 
                             global::UniversalBlogManager.Properties.Settings.Default.BlogProviders = string.Empty;
@@ -115,14 +115,14 @@ namespace UniversalBlogManager
         /// </summary>
         internal static void ReportError(Exception e)
         {
-            if ((bool?)CustomMessageBox.Show(
+            if (CustomMessageBox.Show(
                 "The application encountered an unexpected exception. It is recommended to restart the application.\n\n\n" +
                 "Do you want to report this error to the author of the application?\n\nNO PERSONAL INFORMATION WILL BE SENT",
                  MessageBoxButton.YesNo, MessageBoxImage.Question) != true)
                 return;
 
             var ex = e.GetBaseException();
-            var ass = Assembly.GetExecutingAssembly();
+            var assembly = Assembly.GetExecutingAssembly();
 
             var wcf = new TELRITRASupportServiceSoapClient();
 
@@ -130,7 +130,7 @@ namespace UniversalBlogManager
             // error; the channel is closed, or aborted after a failure.
             try
             {
-                wcf.ReportError(global::UniversalBlogManager.Properties.Settings.Default.AppIdentifier, ass.GetName().Version.ToString(), ex.Message, string.Empty);
+                wcf.ReportError(global::UniversalBlogManager.Properties.Settings.Default.AppIdentifier, assembly.GetName().Version.ToString(), ex.Message, string.Empty);
                 wcf.Close();
             }
             catch (Exception)

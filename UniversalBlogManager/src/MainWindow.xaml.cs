@@ -58,7 +58,7 @@ namespace UniversalBlogManager
 
         private void mainwindow_Loaded(object sender, RoutedEventArgs e)
         {
-            TrayIcon.Icon = global::UniversalBlogManager.Properties.Resources.UBp2;
+            TrayIcon.Icon = Properties.Resources.UBp2;
             Version ver = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
             TrayIcon.Text = string.Format("{0} {1}.{2}", "Universal Blog Publisher ", ver.Major, ver.Minor );
 
@@ -218,12 +218,12 @@ Nanny Ogg, Wyrd Sisters, T. Pratchett",
                 temp += @"updater.exe";
 
                 ProcessStartInfo si = new ProcessStartInfo(temp);
-                Assembly ass = Assembly.GetExecutingAssembly();
+                Assembly assembly = Assembly.GetExecutingAssembly();
                 // Arguments are app identifier, version, quoted assembly path and quoted product
                 // name, in that order.
                 si.Arguments = Properties.Settings.Default.AppIdentifier + " " +
-                    ass.GetName().Version + " \"" +
-                    ass.Location + "\" \"Universal Blog Manager 3\"";
+                    assembly.GetName().Version + " \"" +
+                    assembly.Location + "\" \"Universal Blog Manager 3\"";
                 si.WindowStyle = ProcessWindowStyle.Normal;
 
                 Process.Start(si);

@@ -93,15 +93,15 @@ namespace UniversalBlogManager
 		{
 			// The page is passed by ref, and the PageItem raises Select with the Article as
 			// sender, which the select handler uses for its lookup.
-			var temp = new PageItem(ref blogPage);
-			temp.Select += this.PageSelectHandler;
-			temp.LowEditPage += this.LowPageEditHandler;
-			temp.LowDeletePage += this.LowPageDeleteHandler;
-			temp.Margin = new Thickness(0, 0, 0, 0);
-			temp.Width = this.Width;
-			_controls.Add(temp);
+			var pageItem = new PageItem(ref blogPage);
+			pageItem.Select += this.PageSelectHandler;
+			pageItem.LowEditPage += this.LowPageEditHandler;
+			pageItem.LowDeletePage += this.LowPageDeleteHandler;
+			pageItem.Margin = new Thickness(0, 0, 0, 0);
+			pageItem.Width = this.Width;
+			_controls.Add(pageItem);
 			_pages.Add(blogPage);
-			this.stackPanel1.Children.Add(temp);
+			this.stackPanel1.Children.Add(pageItem);
 		}
 
 		public void Clear()

@@ -69,8 +69,8 @@ namespace UniversalBlogManager
             get { return _posts; }
         }
 
-        public delegate void SelectedIndexChengedEvent(object sender, SelectedIndexChangedEventArgs e);
-        public event SelectedIndexChengedEvent SelectedIndexChanged;
+        public delegate void SelectedIndexChangedEvent(object sender, SelectedIndexChangedEventArgs e);
+        public event SelectedIndexChangedEvent SelectedIndexChanged;
 
         public delegate void EditPostEvent(object sender, EditArticleEventArgs e);
         public event EditPostEvent EditPost;

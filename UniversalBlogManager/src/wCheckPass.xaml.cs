@@ -29,34 +29,34 @@ namespace UniversalBlogManager
             this.spForm.Children.Clear();
             // Throws InvalidCastException if the provider does not implement
             // ICredentialsVerification.
-            Collection<FormComponent> tmp = ((ICredentialsVerification)_providerKernel).GetVerifyLoginForm(info);
-            IModularUIControl tmpCtrl;
-            foreach (FormComponent component in tmp)
+            Collection<FormComponent> form = ((ICredentialsVerification)_providerKernel).GetVerifyLoginForm(info);
+            IModularUIControl control;
+            foreach (FormComponent component in form)
             {
                 switch (component.Type)
                 {
                     case ControlType.TextBox:
-                        tmpCtrl = new ModularUIControls.TextBox();
+                        control = new ModularUIControls.TextBox();
                         break;
                     case ControlType.PasswordBox:
-                        tmpCtrl = new ModularUIControls.PasswordBox();
+                        control = new ModularUIControls.PasswordBox();
                         break;
                     case ControlType.CheckBox:
-                        tmpCtrl = new ModularUIControls.CheckBox();
+                        control = new ModularUIControls.CheckBox();
                         break;
                     case ControlType.Label:
-                        tmpCtrl = new ModularUIControls.TextBlock();
+                        control = new ModularUIControls.TextBlock();
                         break;
                     default:
                         // An unknown control type is skipped; later components, such as the
                         // password, are still added and checked.
                         continue;
                 }
-                tmpCtrl.Label = component.Label;
-                tmpCtrl.Value = component.Value;
-                tmpCtrl.Key = component.Key;
-                ((UserControl)tmpCtrl).Width = double.NaN;
-                this.spForm.Children.Add((UserControl)tmpCtrl);
+                control.Label = component.Label;
+                control.Value = component.Value;
+                control.Key = component.Key;
+                ((UserControl)control).Width = double.NaN;
+                this.spForm.Children.Add((UserControl)control);
             }
         }
 
@@ -64,10 +64,10 @@ namespace UniversalBlogManager
         {
             // True when any field differs from the stored login info; every child of spForm must
             // implement IModularUIControl.
-            bool condition = this.spForm.Children.Cast<IModularUIControl>().Any<IModularUIControl>(
+            bool changed = this.spForm.Children.Cast<IModularUIControl>().Any<IModularUIControl>(
                 component => _info[component.Key].ToString() != component.Value.ToString());
 
-            if (!condition)
+            if (!changed)
             {
                 this.DialogResult = true;
                 this.Close();

@@ -28,7 +28,7 @@ namespace UniversalBlogManager
 			this.RemovedAccounts = new Collection<LoginInfo>();
 		}
 
-		private void button1_Click(object sender, RoutedEventArgs e) //NEW
+		private void btnNew_Click(object sender, RoutedEventArgs e)
 		{
 			this.lsvAccounts.IsEnabled = false;
 			// Nothing is selected, so Save adds the new account without replacing another.
@@ -46,7 +46,7 @@ namespace UniversalBlogManager
 			}
 		}
 
-		private void button3_Click(object sender, RoutedEventArgs e) //SAVE
+		private void btnSave_Click(object sender, RoutedEventArgs e)
 		{
 			IProvider selectedPlugin = (IProvider)this.cmbPlugins.SelectedValue;
 			string pluginIdentifier = PluginLoader.ProviderToIdentifier(selectedPlugin);
@@ -109,7 +109,7 @@ namespace UniversalBlogManager
 			this.cmbPlugins.IsEnabled = true;
 		}
 
-		private void button4_Click(object sender, RoutedEventArgs e) //CLOSE
+		private void btnClose_Click(object sender, RoutedEventArgs e)
 		{
 			this.Close();
 		}

@@ -59,7 +59,7 @@ namespace UniversalBlogManager
 			this.wEditor.NavigateToString("<HTML><BODY contentEditable='true'></BODY></HTML>");
 			// The plugin receives the comment being edited, so it can prefill its extra fields.
 			this.ConstructEditColumn(this._kernel.GetCommentEditForm(comment));
-			this._timer.Elapsed += timer1_Tick;
+			this._timer.Elapsed += timer_Elapsed;
 			this._timer.Start();
 		}
 
@@ -75,7 +75,7 @@ namespace UniversalBlogManager
 			this._post = post;
 			this.wEditor.NavigateToString("<HTML><BODY contentEditable='true'></BODY></HTML>");
 			this.ConstructEditColumn(this._kernel.GetCommentEditForm(null));
-			this._timer.Elapsed += timer1_Tick;
+			this._timer.Elapsed += timer_Elapsed;
 			this._timer.Start();
 		}
 		#endregion
@@ -87,7 +87,7 @@ namespace UniversalBlogManager
 			this._timer.Dispose();
 		}
 
-		private void timer1_Tick(object sender, System.EventArgs e)
+		private void timer_Elapsed(object sender, System.EventArgs e)
 		{
 			this.CheckCommandStateChanges();
 		}
@@ -218,9 +218,9 @@ namespace UniversalBlogManager
 					}
 					else
 					{
-						var doot = new wDebugInfo(internalException);
-						doot.Owner = this;
-						doot.ShowDialog();
+						var debugInfo = new wDebugInfo(internalException);
+						debugInfo.Owner = this;
+						debugInfo.ShowDialog();
 					}
 				}
 			}
@@ -238,7 +238,7 @@ namespace UniversalBlogManager
 
 					// The window closes only when the plugin reports success; a false result
 					// leaves it open with nothing shown to the user.
-					if (result == true)
+					if (result)
 					{
 						this.DialogResult = true;
 						this.Close();
@@ -257,9 +257,9 @@ namespace UniversalBlogManager
 					}
 					else
 					{
-						var doot = new wDebugInfo(internalException);
-						doot.Owner = this;
-						doot.ShowDialog();
+						var debugInfo = new wDebugInfo(internalException);
+						debugInfo.Owner = this;
+						debugInfo.ShowDialog();
 					}
 				}
 			}

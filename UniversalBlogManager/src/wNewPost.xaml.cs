@@ -234,8 +234,7 @@ namespace UniversalBlogManager
 				cbFontFamily.Items.Add(f.Source);
 
 
-			Type typeFromHandle = typeof(Brushes);
-			var properties = typeFromHandle.GetProperties();
+			var properties = typeof(Brushes).GetProperties();
 			foreach (var current in properties)
 			{
 				_colorList.Add(current.Name);
@@ -342,8 +341,8 @@ namespace UniversalBlogManager
 		private void cbColor_DropDownClosed(object sender, EventArgs e)
 		{
 			var colorString = (string)cbColor.SelectedValue;
-			var convertFromString = (Color)ColorConverter.ConvertFromString(colorString);
-			((mshtml.IHTMLDocument2)wEditor.Document).execCommand("ForeColor", false, convertFromString.R.ToString("X2") + convertFromString.G.ToString("X2") + convertFromString.B.ToString("X2"));
+			var color = (Color)ColorConverter.ConvertFromString(colorString);
+			((mshtml.IHTMLDocument2)wEditor.Document).execCommand("ForeColor", false, color.R.ToString("X2") + color.G.ToString("X2") + color.B.ToString("X2"));
 			timer.Enabled = true;
 		}
 
@@ -414,11 +413,11 @@ namespace UniversalBlogManager
 
 				return;
 			}
-			var ihtmlDocument3_2 = (mshtml.IHTMLDocument3)wEditor.Document;
+			var document = (mshtml.IHTMLDocument3)wEditor.Document;
 			var textRange = new TextRange(rtbHTML.Document.ContentStart, rtbHTML.Document.ContentEnd);
 			string text = textRange.Text;
-			var ihtmlElement2_2 = (mshtml.IHTMLElement2)ihtmlDocument3_2.documentElement;
-			((mshtml.IHTMLElement)ihtmlElement2_2.getElementsByTagName("body").item(0)).innerHTML = text;
+			var root = (mshtml.IHTMLElement2)document.documentElement;
+			((mshtml.IHTMLElement)root.getElementsByTagName("body").item(0)).innerHTML = text;
 			rtbHTML.Visibility = Visibility.Hidden;
             wEditor.Visibility = Visibility.Visible;
 			toolBar1.IsEnabled = true;
@@ -455,43 +454,42 @@ namespace UniversalBlogManager
 						btnItalic.IsChecked = ihtmlDocument.queryCommandState("Italic");
 						btnUnderline.IsChecked = ihtmlDocument.queryCommandState("Underline");
 						btnStrikethrough.IsChecked = ihtmlDocument.queryCommandState("StrikeThrough");
-						int num;
-						if (!int.TryParse(ihtmlDocument.queryCommandValue("FontSize").ToString(), out num))
+						int fontSize;
+						if (!int.TryParse(ihtmlDocument.queryCommandValue("FontSize").ToString(), out fontSize))
 						{
-							num = 4;
+							fontSize = 4;
 						}
 						// FontSize values run from 1 to 7 and map to combo indices 0 to 6. When
 						// the value can't be parsed, 4 is used, which selects index 3.
-						cbFontSize.SelectedIndex = num - 1;
+						cbFontSize.SelectedIndex = fontSize - 1;
 						if (ihtmlDocument.queryCommandValue("FontName") != null)
 						{
 							cbFontFamily.SelectedValue = ihtmlDocument.queryCommandValue("FontName").ToString();
 						}
-						object obj = ihtmlDocument.queryCommandValue("FormatBlock");
-						if (obj != null)
+						object formatBlock = ihtmlDocument.queryCommandValue("FormatBlock");
+						if (formatBlock != null)
 						{
 							// GetTitle's numbers are indices into cbStyles, so they must follow
 							// the order of its items in the XAML. An unknown block name selects
 							// index 0, "Normal".
-							cbStyles.SelectedIndex = GetTitle(obj.ToString());
+							cbStyles.SelectedIndex = GetTitle(formatBlock.ToString());
 						}
-						string text = ihtmlDocument.queryCommandValue("ForeColor").ToString();
-						if (!string.IsNullOrEmpty(text))
+						string foreColor = ihtmlDocument.queryCommandValue("ForeColor").ToString();
+						if (!string.IsNullOrEmpty(foreColor))
 						{
 							// The ForeColor query returns an integer in BGR order; formatted as
 							// six hex digits and the outer byte pairs swapped, it becomes RGB.
 							// Example: 255 gives "0000FF", swapped to "FF0000", which is red.
-							text = int.Parse(text).ToString("X6").ToUpper();
-							text = text.Substring(4, 2) + text.Substring(2, 2) + text.Substring(0, 2);
-							Type typeFromHandle = typeof(Colors);
-							var properties = typeFromHandle.GetProperties(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
+							foreColor = int.Parse(foreColor).ToString("X6").ToUpper();
+							foreColor = foreColor.Substring(4, 2) + foreColor.Substring(2, 2) + foreColor.Substring(0, 2);
+							var properties = typeof(Colors).GetProperties(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
 							foreach (var current in properties)
 							{
 								var color = (Color)current.GetValue(null, null);
 								// Color.ToString() gives "#AARRGGBB", so matching the last six
 								// digits ignores alpha. The first named color that matches wins,
 								// and if none matches the previous selection is kept.
-								if (color.ToString().EndsWith(text))
+								if (color.ToString().EndsWith(foreColor))
 								{
 									cbColor.SelectedValue = current.Name;
 									break;

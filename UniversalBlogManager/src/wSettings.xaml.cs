@@ -19,7 +19,7 @@ namespace UniversalBlogManager
         /// chkMasterPass, so opening the window does not pop the password dialog.
         /// </summary>
         private bool _loading = true;
-        private string _temppass = String.Empty;
+        private string _newPassword = String.Empty;
 
         private bool _passChanged = false;
 
@@ -55,7 +55,7 @@ namespace UniversalBlogManager
                     // replaces it; reversing these calls would decrypt with the new key.
                     List<LoginInfo> infos = Globals.DecryptAccounts();
                     
-                    Globals.SetMasterPassword(_temppass);
+                    Globals.SetMasterPassword(_newPassword);
 
                     Settings.Default.UseMasterPassword = true;
 
@@ -91,11 +91,11 @@ namespace UniversalBlogManager
             if ((bool)diag.ShowDialog())
             {
                 this._passChanged = true;
-                this._temppass = diag.pbNewPassword.Password;
+                this._newPassword = diag.pbNewPassword.Password;
                 this.btnChangeMP.IsEnabled = true;
                 // An empty new password cannot turn protection on, so the checkbox is cleared;
                 // that fires chkMasterPass_Unchecked, which disables btnChangeMP again.
-                if (String.IsNullOrEmpty(this._temppass))
+                if (String.IsNullOrEmpty(this._newPassword))
                 {
                     this.chkMasterPass.IsChecked = false;
                     return;
@@ -117,9 +117,9 @@ namespace UniversalBlogManager
             {
                 // Unlike btnChangeMP_Click, this does not set _passChanged; btnSave_Click still
                 // re-encrypts because the checkbox now differs from the stored setting.
-                this._temppass = diag.pbNewPassword.Password;
+                this._newPassword = diag.pbNewPassword.Password;
                 this.btnChangeMP.IsEnabled = true;
-                if (String.IsNullOrEmpty(this._temppass))
+                if (String.IsNullOrEmpty(this._newPassword))
                 {
                     this.chkMasterPass.IsChecked = false;
                     return;
