@@ -6,7 +6,7 @@ using System.Windows.Input;
 namespace ModularUIControls
 {
     /// <summary>
-    /// Interaction logic for Label.xaml
+    /// Interaction logic for TextBlock.xaml
     /// </summary>
     public partial class TextBlock : UserControl, IModularUIControl
     {
